@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections;
+/// <summary>
+/// A single button for option1 == 1 and option2 == 2. It writes -1 to GamePlay.inputVertical while
+/// pressed.
+/// </summary>
+[System.Serializable]
+public class Controls_Accel_4 : MonoBehaviour {
+ public GUITexture leftbutton;
+ public GUITexture rightbutton;
+ private Texture2D leftbuttonnormal;
+ public Texture2D leftbuttonglow;
+ private Texture2D rightbuttonnormal;
+ public Texture2D rightbuttonglow;
+ private bool notExecuted = true;
+ private bool changeToZero=false;
+ private bool allowToChangeY = true;
+ public virtual IEnumerator Start() {
+  leftbuttonnormal = leftbutton.texture as Texture2D;
+  rightbuttonnormal =rightbutton.texture as Texture2D;
+  // The right button is always removed, and only leftbutton is used afterwards.
+  Destroy(rightbutton);
+  if(PlayerPrefs.GetInt("option1") != 1 || PlayerPrefs.GetInt("option2") != 2 ){
+   Destroy(leftbutton);
+   Destroy(this);
+  }else{
+   // After 2.5 s the button turns fully transparent but remains enabled and touchable.
+   yield return new WaitForSeconds(2.5f);
+   leftbutton.color = new Color(0f, 0f, 0f, 0f);
+  }
+ }
+ public virtual IEnumerator waitBeforeChangingToZero() {
+  // If a touch begins during this wait, the zeroing is skipped.
+  yield return new WaitForSeconds(.05f);
+  if(changeToZero) GamePlay.inputVertical = 0;
+ }
+ public virtual IEnumerator allowToChangeYEnable() {
+  yield return new WaitForSeconds(.025f);
+  allowToChangeY = true;
+ }
+ public virtual void Update() {
+  var pressed = true;
+  var count = Input.touchCount;
+  if (count > 0){
+   // Began and Moved set -1, Ended and Canceled set 0, and Stationary leaves the value unchanged.
+   for(var i = 0;i < (Input.touchCount);i++){ var touch = Input.GetTouch(i); if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){ if(touch.phase == TouchPhase.Began){ leftbutton.texture = leftbuttonglow; changeToZero = false; GamePlay.inputVertical = -1; } else if(touch.phase == TouchPhase.Ended){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }else if(touch.phase == TouchPhase.Canceled){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }else if(touch.phase == TouchPhase.Moved){ leftbutton.texture = leftbuttonglow; changeToZero = false; GamePlay.inputVertical = -1; } }
+   }
+  }
+  else{
+   // This starts a new coroutine on each frame with no touches.
+   changeToZero = true;
+   StartCoroutine(waitBeforeChangingToZero());
+   leftbutton.texture =leftbuttonnormal;
+  }
+ }
+}

@@ -1,0 +1,95 @@
+using UnityEngine;
+using System.Collections;
+/// <summary>
+/// Steering buttons for option1 == 2 and option2 == 2, alongside Controls_Accel_3. They write
+/// ±steerX to GamePlay.accelX.
+/// </summary>
+[System.Serializable]
+public class Controls_Steer_3 : MonoBehaviour {
+ public GUITexture leftbutton;
+ public GUITexture rightbutton;
+ private Texture2D leftbuttonnormal;
+ public Texture2D leftbuttonglow;
+ private Texture2D rightbuttonnormal;
+ public Texture2D rightbuttonglow;
+ private bool notExecuted = true;
+ /// <summary>
+ /// While a button is held, accelX is -0.05 for left or 0.05 for right.
+ /// </summary>
+ private float steerX = .05f;
+ private bool changeToZero=false;
+ private bool allowToChangeY = true;
+ public virtual void Start() {
+  leftbuttonnormal = leftbutton.texture as Texture2D;
+  rightbuttonnormal =rightbutton.texture as Texture2D;
+  // GetInt gives 0 for absent keys, so unset options also destroy both buttons and this script.
+  if(PlayerPrefs.GetInt("option1") != 2 || PlayerPrefs.GetInt("option2") != 2 ){
+   Destroy(leftbutton);
+   Destroy(rightbutton);
+   Destroy(this);
+  }
+ }
+ public virtual IEnumerator waitBeforeChangingToZero() {
+  // A press during this delay sets changeToZero to false and the reset is skipped.
+  yield return new WaitForSeconds(.05f);
+  if(changeToZero) GamePlay.accelX =0;
+ }
+ public virtual IEnumerator allowToChangeYEnable() {
+  yield return new WaitForSeconds(.025f);
+  allowToChangeY = true;
+ }
+ public virtual void Update() {
+  var pressed = true;
+  var count = Input.touchCount;
+  if (count > 0){
+   // Every touch overwrites accelX, so the last touch in the list decides when both buttons are
+   // held.
+   for(var i = 0;i < (Input.touchCount);i++){
+    var touch = Input.GetTouch(i);
+    if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){
+     // Stationary is not handled, so a still finger keeps the previous accelX.
+     if(touch.phase == TouchPhase.Began){
+      leftbutton.texture = leftbuttonglow;
+      changeToZero = false;
+      GamePlay.accelX = -steerX;
+     }
+     else if(touch.phase == TouchPhase.Ended){
+      leftbutton.texture = leftbuttonnormal;
+      GamePlay.accelX = 0;
+     }else if(touch.phase == TouchPhase.Canceled){
+      leftbutton.texture = leftbuttonnormal;
+      GamePlay.accelX =0;
+     }else if(touch.phase == TouchPhase.Moved){
+      leftbutton.texture = leftbuttonglow;
+      changeToZero = false;
+      GamePlay.accelX = -steerX;
+     }
+    }else if(rightbutton.HitTest(touch.position)  && rightbutton.enabled == pressed){
+     if(touch.phase == TouchPhase.Began){
+      rightbutton.texture = rightbuttonglow;
+      changeToZero = false;
+      GamePlay.accelX = steerX;
+     }
+     else if (touch.phase == TouchPhase.Ended) {
+      rightbutton.texture = rightbuttonnormal;
+      GamePlay.accelX = 0;
+     }else if(touch.phase == TouchPhase.Canceled){
+      rightbutton.texture = rightbuttonnormal;
+      GamePlay.accelX =0;
+     }else if(touch.phase == TouchPhase.Moved){
+      rightbutton.texture = rightbuttonglow;
+      changeToZero = false;
+      GamePlay.accelX = steerX;
+     }
+    }
+   }
+  }
+  else{
+   // This runs on each frame without touches and queues a new delayed reset each time.
+   changeToZero = true;
+   StartCoroutine(waitBeforeChangingToZero());
+   leftbutton.texture =leftbuttonnormal;
+   rightbutton.texture = rightbuttonnormal;
+  }
+ }
+}

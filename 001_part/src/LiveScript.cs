@@ -1,0 +1,37 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LiveScript : MonoBehaviour
+{
+	/// <summary>
+	/// Static, so it survives scene loads and marks that one keeper already exists.
+	/// </summary>
+	[System.NonSerialized]
+	public static bool isCreated = false;
+	
+	/// <summary>
+	/// The first instance persists across scenes; any later copy from a reloaded scene destroys
+	/// itself.
+	/// </summary>
+	public virtual void Awake()
+	{
+		var a = true;
+		if ((isCreated == a))
+		{
+			Object.Destroy(gameObject);
+		}
+		else
+		{
+			Object.DontDestroyOnLoad(gameObject);
+			isCreated = true;
+		}
+	}
+	
+	public virtual void Update()
+	{
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

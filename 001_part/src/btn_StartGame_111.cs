@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class btn_StartGame_111 : MonoBehaviour
+{
+    public Texture2D glowTexture;
+
+    public btn_StartGame_111()
+    {
+    }
+
+    public virtual void Start()
+    {
+    }
+
+    public virtual void Update()
+    {
+        // The "Jump" input also starts the game, giving a keyboard or controller shortcut.
+        if (Input.GetButtonUp("Jump"))
+            Application.LoadLevel(string.Format("GamePlay_{0:F0}", PlayerPrefs.GetInt("selectedTheme")));
+    }
+
+    public virtual void OnMouseUpAsButton()
+    {
+        Application.LoadLevel(string.Format("GamePlay_{0:F0}", PlayerPrefs.GetInt("selectedTheme")));
+    }
+
+    public virtual void Main()
+    {
+    }
+}
