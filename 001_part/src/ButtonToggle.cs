@@ -44,7 +44,7 @@ public class ButtonToggle : ButtonListener
         respondToButtonClick();
     }
 
-    public override void respondToButtonClick()
+    public virtual void respondToButtonClick()
     {
         bool onState = true;
 
