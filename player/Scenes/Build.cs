@@ -122,7 +122,7 @@ namespace Player
 		{
 			Add<Language>(Obj("Language"), l =>
 			{
-				foreach (System.Reflection.FieldInfo f in typeof(Language).GetFields())
+				foreach (System.Reflection.FieldInfo f in typeof(Language).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
 					if (f.FieldType == typeof(Texture2D[]))
 						f.SetValue(l, System.Array.ConvertAll(languages, code => Tex(f.Name.Substring(4) + "_" + code, 160, 50)));
 			});
