@@ -196,8 +196,8 @@ public class Shop : MonoBehaviour
 		checkNavigationButtons();
 
 		// cash purchase panel
-		// after purchase success - cash successfully added;
-		if (cashBoughtFlag > 100) { updateCash(); hideBg.gameObject.SetActive(false); cashBoughtFlag = 0; }
+		// after purchase success - cash added, the success alert shown;
+		if (cashBoughtFlag > 100) { updateCash(); hideBg.gameObject.SetActive(false); alertGroup.gameObject.SetActive(true); alertLabel.setActive(true); cashBoughtFlag = 0; }
 		// close alert window
 		if (cashBoughtFlag == 1) { alertGroup.gameObject.SetActive(false); alertLabel.setActive(false); hideBg.gameObject.SetActive(false); cashBoughtFlag = 0; }
 		// reserve window

@@ -18,12 +18,12 @@ public class btn_StartGame_111 : MonoBehaviour
     {
         // The "Jump" input also starts the game, giving a keyboard or controller shortcut.
         if (Input.GetButtonUp("Jump"))
-            Application.LoadLevel(string.Format("GamePlay_{0:F0}", PlayerPrefs.GetInt("selectedTheme")));
+            Application.LoadLevel(string.Format("GamePlay_{0:F0}", PlayerPrefs.GetInt("selectedTheme", 1)));
     }
 
     public virtual void OnMouseUpAsButton()
     {
-        Application.LoadLevel(string.Format("GamePlay_{0:F0}", PlayerPrefs.GetInt("selectedTheme")));
+        Application.LoadLevel(string.Format("GamePlay_{0:F0}", PlayerPrefs.GetInt("selectedTheme", 1)));
     }
 
     public virtual void Main()
