@@ -152,7 +152,7 @@ public class GamePlay : MonoBehaviour
 		speedSelected=speedarray[selectedVehicle];
 		handlingSelected=handlingarray[selectedVehicle];
 		brakeSelected=brakearray[selectedVehicle];
-		steeringControl=1;
+		steeringControl=PlayerPrefs.GetInt("option1",1);
 		accelerationControl=2;
 		Monitor.isPaused=0;
 		powerDistance=200;
