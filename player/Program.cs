@@ -100,7 +100,7 @@ namespace Player
 					else if (c is GUIText t && t.enabled) { what = "\"" + t.text + "\""; rect = t.GetScreenRect().ToString(); alpha = t.material.color.a; }
 					else if (c is UnityEngine.UI.Graphic ui && ui.enabled && go.transform is RectTransform rt)
 					{
-						what = c is UnityEngine.UI.Text tx ? "\"" + tx.text + "\"" : c is UnityEngine.UI.RawImage ri ? ri.texture?.name : (c as UnityEngine.UI.Image).sprite?.name;
+						what = c is UnityEngine.UI.Text tx ? "\"" + tx.text + "\"" : c is UnityEngine.UI.RawImage ri ? ri.texture?.name : null;
 						rect = rt.screenRect.ToString();
 						alpha = ui.color.a;
 					}

@@ -74,7 +74,6 @@ namespace Player
 			GameObject go = Obj(name);
 			RectTransform r = Host.MakeRect(go, new Vector2(Screen.width, Screen.height));
 			r.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
-			go.AddComponent<UnityEngine.UI.Canvas>();
 			return r;
 		}
 

@@ -282,7 +282,7 @@ namespace UnityEngine
 
 		static void MouseMessages()
 		{
-			GameObject hit = Input.mousePresent ? UnderMouse(Input.mousePosition) : null;
+			GameObject hit = UnderMouse(Input.mousePosition);
 			if (hit != hovered)
 			{
 				GameObject old = hovered;

@@ -10,12 +10,10 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		public int width = 64, height = 32;
-		public Texture() { }
 		public Texture(string name, int width, int height) { this.name = name; this.width = width; this.height = height; }
 	}
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 		public Texture2D(string name, int width, int height) : base(name, width, height) { }
 	}
 	public class Font : Object { public Font() { } public Font(string name) { this.name = name; } }
@@ -30,8 +28,6 @@ namespace UnityEngine
 		public Color color = Color.white;
 		readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
 		public void SetVector(string property, Vector4 value) { vectors[property] = value; }
-		public Vector4 GetVector(string property) { Vector4 v; vectors.TryGetValue(property, out v); return v; }
-		public void SetTextureOffset(string property, Vector2 offset) { vectors[property] = offset; }
 		internal Material Copy() { Material m = new Material { mainTexture = mainTexture, color = color, name = name }; foreach (var p in vectors) m.vectors[p.Key] = p.Value; return m; }
 	}
 
@@ -41,8 +37,6 @@ namespace UnityEngine
 		/// <summary>Size of the bounds before scale, set by the scene; the bounds are centred on the object.</summary>
 		public Vector3 size = Vector3.one;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
-		public Material[] materials { get { return new[] { material }; } }
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.Scale(size, transform.lossyScale)); } }
 	}
 	public class MeshRenderer : Renderer { }
@@ -83,7 +77,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, playOnAwake = true, mute;
+		public bool loop, playOnAwake = true;
 		public float volume = 1, pitch = 1;
 		public AudioRolloffMode rolloffMode;
 		public bool isPlaying { get; private set; }
@@ -91,7 +85,6 @@ namespace UnityEngine
 		public void Pause() { isPlaying = false; }
 		public void Stop() { isPlaying = false; }
 		public void PlayOneShot(AudioClip c) { if (c != null) Engine.Log("sound " + c.name); }
-		public void PlayOneShot(AudioClip c, float volumeScale) { PlayOneShot(c); }
 	}
 
 	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
@@ -103,7 +96,7 @@ namespace UnityEngine
 		public AnimationBlendMode blendMode;
 		public WrapMode wrapMode;
 		public bool enabled;
-		public float weight, normalizedTime, speed = 1, time;
+		public float weight, normalizedTime;
 	}
 	public class Animation : Behaviour
 	{
@@ -114,15 +107,12 @@ namespace UnityEngine
 			get { AnimationState s; if (!states.TryGetValue(clip, out s)) states[clip] = s = new AnimationState { name = clip }; return s; }
 		}
 		public bool Play(string clip) { playing = clip; this[clip].enabled = true; return true; }
-		public bool Play() { return true; }
-		public bool isPlaying { get { return playing != null; } }
 	}
 
 	public class GUIElement : Behaviour
 	{
 		public virtual Rect GetScreenRect() { return new Rect(); }
 		public bool HitTest(Vector3 screenPosition) { return GetScreenRect().Contains(screenPosition); }
-		public bool HitTest(Vector3 screenPosition, Camera camera) { return HitTest(screenPosition); }
 	}
 
 	/// <summary>Screen rect: transform.position (viewport 0..1) times the screen size plus pixelInset.</summary>
@@ -131,7 +121,6 @@ namespace UnityEngine
 		public Texture texture;
 		public Rect pixelInset;
 		public Color color = Color.white;
-		public int border;
 		public override Rect GetScreenRect()
 		{
 			Vector3 p = transform.position;
@@ -165,7 +154,6 @@ namespace UnityEngine
 		}
 	}
 
-	public class GUIStyle { }
 
 	/// <summary>Immediate-mode GUI: a button is true when the mouse is released over it; rects are top left.</summary>
 	public static class GUI
@@ -205,7 +193,6 @@ namespace UnityEngine
 	{
 		public Vector2 sizeDelta;
 		public Vector2 anchoredPosition { get { return new Vector2(localPosition.x, localPosition.y); } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
-		public Rect rect { get { return new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y); } }
 		public Rect screenRect
 		{
 			get { Vector3 s = lossyScale, p = position; return new Rect(p.x - sizeDelta.x * s.x / 2, p.y - sizeDelta.y * s.y / 2, sizeDelta.x * s.x, sizeDelta.y * s.y); }
@@ -242,9 +229,8 @@ namespace UnityEngine.UI
 		public Font font;
 		public int fontSize = 14;
 	}
-	public class Image : Graphic { public Texture sprite; }
+	public class Image : Graphic { }
 	public class RawImage : Graphic { public Texture texture; }
-	public class Canvas : Behaviour { }
 }
 
 namespace UnityScript.Lang

@@ -20,8 +20,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return step; } }
 		public static float time { get { return frameCount * step; } }
 		public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
-		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeScale = 1;
 	}
 
 	public static class Screen
@@ -36,14 +34,11 @@ namespace UnityEngine
 		public static int targetFrameRate;
 		public static void LoadLevel(string name) { Engine.pendingLevel = name; }
 		public static void OpenURL(string url) { Engine.Log("OpenURL " + url); }
-		public static void Quit() { Engine.Log("Quit"); }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { Engine.Log(message == null ? "Null" : message.ToString()); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public static class PlayerPrefs
@@ -54,14 +49,9 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v; return values.TryGetValue(key, out v) && v is int i ? i : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static float GetFloat(string key) { return GetFloat(key, 0); }
-		public static float GetFloat(string key, float defaultValue) { object v; return values.TryGetValue(key, out v) && v is float f ? f : defaultValue; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
-		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string s ? s : defaultValue; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
 
 		/// <summary>One key a line: key, type letter (i, f, s) and value, tab separated.</summary>
@@ -101,7 +91,6 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Vector3 mousePosition;
-		public static bool mousePresent = true;
 		public static Vector3 acceleration;
 		static bool mouseHeld, mouseWas;
 		public static bool mouseDown;
@@ -113,15 +102,12 @@ namespace UnityEngine
 
 		public static void SetAxis(string name, float value) { axes[name] = value; }
 		public static float GetAxis(string name) { float v; return axes.TryGetValue(name, out v) ? v : 0; }
-		public static float GetAxisRaw(string name) { return GetAxis(name); }
 		public static bool GetMouseButton(int b) { return b == 0 && mouseHeld; }
 		public static bool GetMouseButtonDown(int b) { return b == 0 && mouseHeld && !mouseWas; }
 		public static bool GetMouseButtonUp(int b) { return b == 0 && !mouseHeld && mouseWas; }
 		public static bool GetButton(string name) { return held.Contains(name) || name == "Fire1" && mouseHeld; }
 		public static bool GetButtonDown(string name) { return held.Contains(name) && !was.Contains(name) || name == "Fire1" && GetMouseButtonDown(0); }
 		public static bool GetButtonUp(string name) { return !held.Contains(name) && was.Contains(name) || name == "Fire1" && GetMouseButtonUp(0); }
-		public static bool GetKey(string name) { return GetButton(name); }
-		public static bool GetKeyDown(string name) { return GetButtonDown(name); }
 		public static int touchCount { get { return current.Count; } }
 		public static Touch GetTouch(int i) { return current[i]; }
 		public static Touch[] touches { get { return current.ToArray(); } }
@@ -166,15 +152,10 @@ namespace UnityEngine
 	{
 		static readonly HttpClient client = new HttpClient();
 		readonly Task<byte[]> fetch;
-		public string url;
 		public WWW(string url)
 		{
-			this.url = url;
 			fetch = client.GetByteArrayAsync(url);
 		}
 		public bool isDone { get { return fetch.IsCompleted; } }
-		public string error { get { return fetch.IsFaulted ? fetch.Exception.GetBaseException().Message : null; } }
-		public byte[] bytes { get { return fetch.IsCompletedSuccessfully ? fetch.Result : new byte[0]; } }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
 	}
 }
