@@ -33,7 +33,7 @@ namespace Tests
 		static float Y(Transform t) { return ((RectTransform)t).anchoredPosition.y; }
 
 		[Fact]
-		public void GameOverAnimatesUnlocksCountsUpAndLeaves()
+		public void Game_over_animates_unlocks_counts_up_and_leaves()
 		{
 			GameOver(("startingDistance", 500), ("totalDistance", 1500), ("startingCoinsCollected", 10), ("totalCoinsCollected", 40), ("startingCarsDestroyed", 2), ("totalCarsDestroyed", 5));
 			Game.Do("run 45");
@@ -63,7 +63,7 @@ namespace Tests
 		[InlineData(5500, 6000, 5, 1)]
 		[InlineData(9500, 10000, 0, 3)]
 		[InlineData(13500, 20000, 12, 1)]
-		public void EachGoalUnlocksItsPowerOrTheme(int start, int total, int power, int theme)
+		public void Each_goal_unlocks_its_power_or_theme(int start, int total, int power, int theme)
 		{
 			MainScreen(("startingDistance", start), ("totalDistance", total));
 			StripManager.@delegate.checkWhetherSomethingUnlocked();
@@ -73,7 +73,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OneAlertPerReachedGoalShownOnePerTap()
+		public void One_alert_per_reached_goal_shown_one_per_tap()
 		{
 			MainScreen(("startingDistance", 500), ("totalDistance", 3200));
 			StripManager.@delegate.checkWhetherSomethingUnlocked();
@@ -92,7 +92,7 @@ namespace Tests
 		[Theory]
 		[InlineData(1234, 37, 3)]
 		[InlineData(0, 0, 26)]
-		public void CountUpEndsOnTheExactTotals(int distance, int coins, int cars)
+		public void Count_up_ends_on_the_exact_totals(int distance, int coins, int cars)
 		{
 			MainScreen(("startingDistance", 700), ("totalDistance", 700 + distance), ("startingCoinsCollected", 5), ("totalCoinsCollected", 5 + coins), ("totalCarsDestroyed", cars));
 			GameOverScript.@delegate.StartCoroutine(GameOverScript.@delegate.updateLabels());
@@ -109,7 +109,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void StripToggleIsIgnoredWhileATweenRuns()
+		public void Strip_toggle_is_ignored_while_a_tween_runs()
 		{
 			GameOver(("startingDistance", 500), ("totalDistance", 800));
 			Game.Do("run 200");
@@ -123,7 +123,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void MainScreenShowsTotalsBuysUpgradesAndCoinsAndSavesTheToggle()
+		public void Main_screen_shows_totals_buys_upgrades_and_coins_and_saves_the_toggle()
 		{
 			MainScreen(("startingDistance", 2500), ("totalDistance", 2500), ("totalCoinsCollected", 60), ("totalCarsDestroyed", 7));
 			Assert.Equal(-220, Y(StripManager.@delegate.rankAlert));
@@ -147,7 +147,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void UpgradePricesStepAndTheMaxedButtonMovesAway()
+		public void Upgrade_prices_step_and_the_maxed_button_moves_away()
 		{
 			MainScreen(("totalCoinsCollected", 2000));
 			Game.Do("click 762 614");
@@ -162,7 +162,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void NotEnoughCoinsOpensTheBuyPromptAndAPaidAnswerAddsCoins()
+		public void Not_enough_coins_opens_the_buy_prompt_and_a_paid_answer_adds_coins()
 		{
 			MainScreen(("totalCoinsCollected", 40));
 			Game.Do("click 762 614", "run 1");
@@ -177,7 +177,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BannersDropInAndSlideOutOneAtATime()
+		public void Banners_drop_in_and_slide_out_one_at_a_time()
 		{
 			MainScreen();
 			AkPopUpManager.messages.push("Hello");
@@ -195,7 +195,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LayoutsScaleToAnotherScreen()
+		public void Layouts_scale_to_another_screen()
 		{
 			Game.Start("MainScreen");
 			Screen.width = 2048;
@@ -215,7 +215,7 @@ namespace Tests
 		[Theory]
 		[InlineData(UiScaleMode.MatchWidth, 0, 366.67f, 800, -366.67f, 2)]
 		[InlineData(UiScaleMode.MatchHeight, 0, 400, 833.33f, -400, 1.3333f)]
-		public void ScalerMatchesOneSideAndKeepsTheEdges(UiScaleMode mode, float ax, float ay, float bx, float by, float scale)
+		public void Scaler_matches_one_side_and_keeps_the_edges(UiScaleMode mode, float ax, float ay, float bx, float by, float scale)
 		{
 			Game.Start("MainScreen");
 			Screen.width = 2048;

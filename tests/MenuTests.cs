@@ -23,7 +23,7 @@ namespace Tests
 		static bool MusicPlaying() { return GameObject.Find("MusicPlayer").GetComponent<AudioSource>().isPlaying; }
 
 		[Fact]
-		public void MenuWritesDefaultsSlidesFramesAndNavigates()
+		public void Menu_writes_defaults_slides_frames_and_navigates()
 		{
 			Start("Menu");
 			for (int i = 1; i <= 4; i++) Assert.Equal(1, PlayerPrefs.GetInt("option" + i));
@@ -39,7 +39,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void LanguagePagePicksLanguageAndBackRevertsToSaved()
+		public void Language_page_picks_language_and_back_reverts_to_saved()
 		{
 			Start("Menu");
 			Game.Do(LanguageButton, "run 1");
@@ -57,7 +57,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OptionsToggleArtAndMusicThenBackToMenu()
+		public void Options_toggle_art_and_music_then_back_to_menu()
 		{
 			Start("Menu");
 			Game.Do(OptionsButton, "run 60");
@@ -77,7 +77,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ServicesShowScoresAchievementsAndInterstitial()
+		public void Services_show_scores_achievements_and_interstitial()
 		{
 			Start("Menu");
 			Assert.True(Game.Logged("services: interstitial ad"));
@@ -91,7 +91,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void FirstLaunchDefaultsAreWrittenOnce()
+		public void First_launch_defaults_are_written_once()
 		{
 			Start("Menu");
 			PlayerPrefs.SetInt("option2", 2);
@@ -102,7 +102,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void EachLanguagePrefixMapsToItsIndex()
+		public void Each_language_prefix_maps_to_its_index()
 		{
 			Start("Menu");
 			string[] codes = { "en_US", "fr_FR", "de_DE", "it_IT", "es_ES", "zh_CN", "ja_JP", "ar_SA", "pt_BR" };
@@ -116,7 +116,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void OptionToggleLeavesAnUnsetOptionAlone()
+		public void Option_toggle_leaves_an_unset_option_alone()
 		{
 			Start("Options");
 			Assert.Contains("option1 GUITexture Touch_en", Game.ScreenText());
@@ -126,7 +126,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void BillingAnswersUnpaidUnlessTheTestSetsPaid()
+		public void Billing_answers_unpaid_unless_the_test_sets_paid()
 		{
 			Start("Menu");
 			JCBridge.inAppRequest = 3;
