@@ -360,10 +360,10 @@ namespace UnityEngine
 				if (pair.Key is Component from && !(from is Transform)) CopyFields(from, pair.Value, map);
 			if (position.HasValue) copy.transform.position = position.Value;
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
-			if (building == null)
-				foreach (Transform t in copy.transform.SelfAndDescendants().ToList())
-					if (t.gameObject.activeInHierarchy)
-						foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToList()) Wake(b);
+			foreach (Transform t in copy.transform.SelfAndDescendants().ToList())
+				foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().ToList())
+					if (building != null) pendingAwake.Add(b);
+					else if (t.gameObject.activeInHierarchy) Wake(b);
 			return map[original];
 		}
 
