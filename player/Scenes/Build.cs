@@ -57,17 +57,6 @@ namespace Player
 			return g;
 		}
 
-		/// <summary>A GUIText at viewport (0,0,z) with its pixel offset.</summary>
-		public static GUIText GuiLabel(string name, string text, float x, float y, float z = 2, Transform parent = null)
-		{
-			GameObject go = Obj(name, parent);
-			go.transform.position = new Vector3(0, 0, z);
-			GUIText t = go.AddComponent<GUIText>();
-			t.text = text;
-			t.pixelOffset = new Vector2(x, y);
-			return t;
-		}
-
 		/// <summary>An overlay canvas: a screen-sized RectTransform centred on the screen.</summary>
 		public static RectTransform Canvas(string name)
 		{
