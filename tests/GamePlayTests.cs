@@ -158,13 +158,21 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Holding_fire_destroys_the_car_ahead_which_drops_a_coin_that_is_collected()
+		public void Holding_fire_destroys_each_car_ahead_once_which_drops_a_coin_that_is_collected()
 		{
-			Start();
+			Start(RuntimePlatform.LinuxPlayer, "justUnlockedPower=12");
 			Game.Do("axis Horizontal 1", Fire);
 			Assert.True(Monitor.shouldFire);
-			RunUntil(() => CoinManager.carsDestroyed > 0, 200);
-			Assert.Contains("Coin(Clone) Renderer coin at (3.5, -4.2", Game.ScreenText());
+			// Each count drops its one coin where a car on the road died, never under a flying wreck.
+			var coins = new System.Collections.Generic.HashSet<GameObject>();
+			for (int i = 0; i < 400; i++)
+			{
+				Game.Do("run 1");
+				foreach (GameObject coin in Engine.Objects.Where(o => o.name == "Coin(Clone)" && coins.Add(o)).ToArray())
+					Assert.Contains(G.opponents, v => v.body.position.y < -4 && Vector2.Distance(new Vector2(v.body.position.x, v.body.position.z), new Vector2(coin.transform.position.x, coin.transform.position.z)) < 1);
+			}
+			Assert.Equal(coins.Count, CoinManager.carsDestroyed);
+			Assert.True(CoinManager.carsDestroyed >= 5);
 			RunUntil(() => CoinManager.coinsCollected > 0, 1500);
 			Game.Do("run 1");
 			string screen = Game.ScreenText();

@@ -47,13 +47,14 @@ public class WeaponManager : MonoBehaviour
 	public virtual void Update()
 	{
 		// While firing, the nearest opponent ahead whose x lies within the body collider loses
-		// strength each frame by the weapon's number; Enemy.Update blows it up at zero.
+		// strength each frame by the weapon's number; Enemy.Update blows it up at zero and marks
+		// the wreck with strength 1000, so a wreck is no target until GamePlay puts it back.
 		if (Monitor.shouldFire && Monitor.isPaused == 0 && GamePlay.gameOver == 0)
 		{
 			Bounds body = ((Collider)WeaponManager.currentBodyCollider.GetComponent(typeof(Collider))).bounds;
 			Enemy target = null;
 			foreach (Vehicle v in GamePlay.@delegate.opponents)
-				if (v.body.position.z > body.center.z && Mathf.Abs(v.body.position.x - body.center.x) <= body.extents.x && (target == null || v.body.position.z < target.transform.position.z))
+				if (v.body.GetComponent<Enemy>().currStrength < 1000 && v.body.position.z > body.center.z && Mathf.Abs(v.body.position.x - body.center.x) <= body.extents.x && (target == null || v.body.position.z < target.transform.position.z))
 					target = v.body.GetComponent<Enemy>();
 			if (target != null)
 				target.currStrength -= this.currentWeapon;
