@@ -203,6 +203,7 @@ namespace Tests
 			Engine.LoadScene("MainScreen");
 			Game.Do("run 3");
 			Assert.Contains("(1384, 1168, 280, 120)", Line("btn_Upgrade1"));
+			Assert.Contains("(124, 588, 1800, 80)", Line("HeadingLabel"));
 			Game.Do("click 1524 1228");
 			Assert.Equal(14, Monitor.alertStatus);
 			Screen.width = 960;

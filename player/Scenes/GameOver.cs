@@ -31,12 +31,14 @@ namespace Player
 			return UI(name, parent, x, y, w, h).gameObject.AddComponent<Image>();
 		}
 
-		/// <summary>StripManager's rank panel (fifteen goals 1 km apart, the rewards of goals 1..14), its strip toggle (1001) and the unlock alert (1002).</summary>
+		/// <summary>StripManager's rank panel (fifteen goals 1 km apart, the rewards of goals 1..14), its strip toggle (1001) and the unlock alert (1002),
+		/// under one reference-sized container that the canvas scaler scales, as StripManager sets their local values in reference units.</summary>
 		static StripManager StripPanel(Transform canvas)
 		{
-			Image blackBg = UIImage("RankAlertBlackBg", canvas, 0, 0, 1024, 768);
+			RectTransform container = UI("StripContainer", canvas, 0, 0, 1024, 768);
+			Image blackBg = UIImage("RankAlertBlackBg", container, 0, 0, 1024, 768);
 			blackBg.color = new Color(0, 0, 0, 1);
-			RectTransform panel = UI("RankAlert", canvas, 0, 0, 1000, 390);
+			RectTransform panel = UI("RankAlert", container, 0, 0, 1000, 390);
 			StripManager strip = Add<StripManager>(panel.gameObject);
 			strip.rankAlert = panel;
 			strip.rankAlertBlackBg = blackBg.rectTransform;
@@ -66,8 +68,8 @@ namespace Player
 				strip.rewardLabel[i] = UIText("RewardLabel" + i, panel, "", -450 + 225 * i, -140, 120, 30);
 			}
 			Btn<ButtonResponder>("btn_StripToggle", panel, "btn_strip", 0, 0, 900, 60, b => b.buttonNumber = 1001);
-			strip.alertBlackBg = UIImage("UnlockAlertBlackBg", canvas, 0, 0, 1024, 768).transform;
-			RectTransform alert = UI("UnlockAlert", canvas, 0, 0, 500, 360);
+			strip.alertBlackBg = UIImage("UnlockAlertBlackBg", container, 0, 0, 1024, 768).transform;
+			RectTransform alert = UI("UnlockAlert", container, 0, 0, 500, 360);
 			UIRaw("UnlockAlertBox", alert, "unlock_alert", 0, 0, 500, 360);
 			strip.alert = alert;
 			strip.alertHeading = UIText("UnlockAlertHeading", alert, "", 0, 120, 400, 40);
