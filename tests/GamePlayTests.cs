@@ -1,6 +1,7 @@
 // Jobs 9 (driving), 10 (traffic), 11 (fire), 12 (coins and power-ups), 13 (mobile controls) and
 // 14 (pause) on GamePlay_1, and the rules they rest on.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -164,7 +165,7 @@ namespace Tests
 			Game.Do("axis Horizontal 1", Fire);
 			Assert.True(Monitor.shouldFire);
 			// Each count drops its one coin where a car on the road died, never under a flying wreck.
-			var coins = new System.Collections.Generic.HashSet<GameObject>();
+			var coins = new HashSet<GameObject>();
 			for (int i = 0; i < 400; i++)
 			{
 				Game.Do("run 1");
