@@ -262,6 +262,16 @@ namespace Tests
 			Start(RuntimePlatform.Android, "option1=2", "option2=1");
 			Game.Do("tilt -1", "run 60", "touch 165 65 Began", "run 60");
 			Assert.True(Car.position.x > 1);
+			// A finger that slides off a button releases it.
+			Start(RuntimePlatform.Android, "option1=2", "option2=2");
+			Game.Do("touch 850 65 Began", "run 1");
+			Assert.Equal(-1, GamePlay.inputVertical);
+			Game.Do("touch 500 400 Moved", "run 1");
+			Assert.Equal(0, GamePlay.inputVertical);
+			Game.Do("touch 65 165 Began", "run 1");
+			Assert.Equal(-0.05f, GamePlay.accelX);
+			Game.Do("touch 500 400 Moved", "run 1");
+			Assert.Equal(0, GamePlay.accelX);
 		}
 
 		[Fact]

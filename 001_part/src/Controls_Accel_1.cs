@@ -40,10 +40,12 @@ public class Controls_Accel_1 : MonoBehaviour {
   var pressed = true;
   var count = Input.touchCount;
   if (count > 0){
+   var held = false;
    // Every touch writes the value, so with both buttons held the later touch in the list wins.
    for(var i = 0;i < (Input.touchCount);i++){
     var touch = Input.GetTouch(i);
     if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){
+     held = true;
      // The Stationary phase matches no branch, so a finger held still keeps the last value.
      if(touch.phase == TouchPhase.Began){
       leftbutton.texture = leftbuttonglow;
@@ -62,6 +64,7 @@ public class Controls_Accel_1 : MonoBehaviour {
       GamePlay.inputVertical = -1;
      }
     }else if(rightbutton.HitTest(touch.position)  && rightbutton.enabled == pressed){
+     held = true;
      if(touch.phase == TouchPhase.Began){
       rightbutton.texture = rightbuttonglow;
       changeToZero = false;
@@ -80,6 +83,8 @@ public class Controls_Accel_1 : MonoBehaviour {
      }
     }
    }
+   // A finger that slid off the buttons and stays down, or lifted elsewhere, releases them.
+   if(!held){ leftbutton.texture = leftbuttonnormal; rightbutton.texture = rightbuttonnormal; GamePlay.inputVertical = 0; }
   }
   else{
    // This runs on every frame with no touches and starts a new coroutine each time.

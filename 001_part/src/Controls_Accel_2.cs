@@ -39,11 +39,13 @@ public class Controls_Accel_2 : MonoBehaviour {
   var pressed = true;
   var count = Input.touchCount;
   if (count > 0){
+   var held = false;
    // Each touch overwrites the value, so the last touch in the list decides when both buttons are
    // held.
    for(var i = 0;i < (Input.touchCount);i++){
     var touch = Input.GetTouch(i);
     if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){
+     held = true;
      // Stationary touches are not handled, and a still finger keeps the previous value.
      if(touch.phase == TouchPhase.Began){
       leftbutton.texture = leftbuttonglow;
@@ -62,6 +64,7 @@ public class Controls_Accel_2 : MonoBehaviour {
       GamePlay.inputVertical = -1;
      }
     }else if(rightbutton.HitTest(touch.position)  && rightbutton.enabled == pressed){
+     held = true;
      if(touch.phase == TouchPhase.Began){
       rightbutton.texture = rightbuttonglow;
       changeToZero = false;
@@ -80,6 +83,8 @@ public class Controls_Accel_2 : MonoBehaviour {
      }
     }
    }
+   // A finger that slid off the buttons and stays down, or lifted elsewhere, releases them.
+   if(!held){ leftbutton.texture = leftbuttonnormal; rightbutton.texture = rightbuttonnormal; GamePlay.inputVertical = 0; }
   }
   else{
    // This repeats on every touchless frame and queues one coroutine per frame.

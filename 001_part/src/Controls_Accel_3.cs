@@ -43,9 +43,11 @@ public class Controls_Accel_3 : MonoBehaviour {
   var pressed = true;
   var count = Input.touchCount;
   if (count > 0){
+   var held = false;
    for(var i = 0;i < (Input.touchCount);i++){
     var touch = Input.GetTouch(i);
     if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){
+     held = true;
      // Stationary matches no branch here, so a held still finger keeps -1.
      if(touch.phase == TouchPhase.Began){
       leftbutton.texture = leftbuttonglow;
@@ -65,6 +67,8 @@ public class Controls_Accel_3 : MonoBehaviour {
      }
     }
    }
+   // A finger that slid off the button and stays down, or lifted elsewhere, releases it.
+   if(!held){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }
   }
   else{
    // Every frame without touches starts another delayed reset.

@@ -42,9 +42,12 @@ public class Controls_Accel_4 : MonoBehaviour {
   var pressed = true;
   var count = Input.touchCount;
   if (count > 0){
+   var held = false;
    // Began and Moved set -1, Ended and Canceled set 0, and Stationary leaves the value unchanged.
-   for(var i = 0;i < (Input.touchCount);i++){ var touch = Input.GetTouch(i); if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){ if(touch.phase == TouchPhase.Began){ leftbutton.texture = leftbuttonglow; changeToZero = false; GamePlay.inputVertical = -1; } else if(touch.phase == TouchPhase.Ended){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }else if(touch.phase == TouchPhase.Canceled){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }else if(touch.phase == TouchPhase.Moved){ leftbutton.texture = leftbuttonglow; changeToZero = false; GamePlay.inputVertical = -1; } }
+   for(var i = 0;i < (Input.touchCount);i++){ var touch = Input.GetTouch(i); if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){ held = true; if(touch.phase == TouchPhase.Began){ leftbutton.texture = leftbuttonglow; changeToZero = false; GamePlay.inputVertical = -1; } else if(touch.phase == TouchPhase.Ended){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }else if(touch.phase == TouchPhase.Canceled){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }else if(touch.phase == TouchPhase.Moved){ leftbutton.texture = leftbuttonglow; changeToZero = false; GamePlay.inputVertical = -1; } }
    }
+   // A finger that slid off the button and stays down, or lifted elsewhere, releases it.
+   if(!held){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }
   }
   else{
    // This starts a new coroutine on each frame with no touches.

@@ -42,10 +42,12 @@ public class Controls_Steer_2 : MonoBehaviour {
   var pressed = true;
   var count = Input.touchCount;
   if (count > 0){
+   var held = false;
    // Each touch writes accelX, so with both buttons held the later touch in the list wins.
    for(var i = 0;i < (Input.touchCount);i++){
     var touch = Input.GetTouch(i);
     if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){
+     held = true;
      // Stationary touches match no branch and leave accelX at its last value.
      if(touch.phase == TouchPhase.Began){
       leftbutton.texture = leftbuttonglow;
@@ -64,6 +66,7 @@ public class Controls_Steer_2 : MonoBehaviour {
       GamePlay.accelX = -steerX;
      }
     }else if(rightbutton.HitTest(touch.position)  && rightbutton.enabled == pressed){
+     held = true;
      if(touch.phase == TouchPhase.Began){
       rightbutton.texture = rightbuttonglow;
       changeToZero = false;
@@ -82,6 +85,8 @@ public class Controls_Steer_2 : MonoBehaviour {
      }
     }
    }
+   // A finger that slid off the buttons and stays down, or lifted elsewhere, releases them.
+   if(!held){ leftbutton.texture = leftbuttonnormal; rightbutton.texture = rightbuttonnormal; GamePlay.accelX = 0; }
   }
   else{
    // This fires on every touchless frame and starts one coroutine per frame.

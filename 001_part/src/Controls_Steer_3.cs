@@ -42,11 +42,13 @@ public class Controls_Steer_3 : MonoBehaviour {
   var pressed = true;
   var count = Input.touchCount;
   if (count > 0){
+   var held = false;
    // Every touch overwrites accelX, so the last touch in the list decides when both buttons are
    // held.
    for(var i = 0;i < (Input.touchCount);i++){
     var touch = Input.GetTouch(i);
     if(leftbutton.HitTest(touch.position) && leftbutton.enabled == pressed){
+     held = true;
      // Stationary is not handled, so a still finger keeps the previous accelX.
      if(touch.phase == TouchPhase.Began){
       leftbutton.texture = leftbuttonglow;
@@ -65,6 +67,7 @@ public class Controls_Steer_3 : MonoBehaviour {
       GamePlay.accelX = -steerX;
      }
     }else if(rightbutton.HitTest(touch.position)  && rightbutton.enabled == pressed){
+     held = true;
      if(touch.phase == TouchPhase.Began){
       rightbutton.texture = rightbuttonglow;
       changeToZero = false;
@@ -83,6 +86,8 @@ public class Controls_Steer_3 : MonoBehaviour {
      }
     }
    }
+   // A finger that slid off the buttons and stays down, or lifted elsewhere, releases them.
+   if(!held){ leftbutton.texture = leftbuttonnormal; rightbutton.texture = rightbuttonnormal; GamePlay.accelX = 0; }
   }
   else{
    // This runs on each frame without touches and queues a new delayed reset each time.
