@@ -71,7 +71,7 @@ namespace Tests
 			body.AddComponent<Renderer>();
 			Links links = prefab.AddComponent<Links>();
 			links.actualBody = body.transform;
-			links.wheels = prefab.transform;
+			links.wheels = Engine.Prefab("wheels").transform;
 			links.textures = new Texture[] { new Texture2D("red", 8, 8), new Texture2D("blue", 8, 8) };
 			links.tyres = new Texture[] { new Texture2D("tyre", 8, 8) };
 			links.targetTexture = 2;

@@ -102,6 +102,10 @@ namespace Tests
 			Assert.Equal(4, car.track);
 			Assert.Equal(3.5f, car.body.position.x);
 			Assert.True(car.body.position.z >= 110);
+			// Each opponent wears one of its model's paints, the last one included.
+			string[] paints = G.opponents.Select(v => v.body.GetComponent<Links>().actualBody.GetComponent<Renderer>().material.mainTexture.name).ToArray();
+			Assert.All(paints, p => Assert.StartsWith("opponent paint", p));
+			Assert.Contains("opponent paint 2", paints);
 		}
 
 		[Fact]

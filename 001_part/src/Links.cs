@@ -16,10 +16,10 @@ public class Links : UnityEngine.MonoBehaviour
     public int vehiclenumber;
     public virtual void Start()
     {
-        // Random.Range with ints excludes the upper bound, so this gives 0..Length-1. The arrays
-        // are read with index-1 below, so a roll of 0 reads index -1 and throws.
-        targetTexture = UnityEngine.Random.Range(0, textures.Length);
-        targetTyre = UnityEngine.Random.Range(0, tyres.Length);
+        // Random.Range with ints excludes the upper bound, so this gives 1..Length, the one-based
+        // numbers that Update reads with index-1 below.
+        targetTexture = UnityEngine.Random.Range(1, textures.Length + 1);
+        targetTyre = UnityEngine.Random.Range(1, tyres.Length + 1);
     }
     public virtual void Update()
     {
