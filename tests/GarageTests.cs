@@ -70,6 +70,8 @@ namespace Tests
 			Assert.NotEqual(0, car.eulerAngles.y, 1);
 			Assert.True(SmoothFollowCopy.zCor < 10);
 			Assert.NotEqual(camAt, cam.position);
+			Game.Do("run 600");
+			Assert.Equal(0, car.GetComponent<VehicleBase>().speed);
 		}
 
 		[Fact]

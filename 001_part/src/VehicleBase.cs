@@ -20,14 +20,14 @@ public class VehicleBase : MonoBehaviour
 	public virtual void Update()
 	{
 		// Moves speed toward zero by 0.01 per frame, so the spin-down time depends on frame rate;
-		// a value within 0.01 of zero keeps flipping sign rather than settling at zero.
+		// the last step stops at zero.
 		if (!(speed <= 0f))
 		{
-			speed -= 0.01f;
+			speed = Mathf.Max(speed - 0.01f, 0f);
 		}
 		if (!(speed >= 0f))
 		{
-			speed += 0.01f;
+			speed = Mathf.Min(speed + 0.01f, 0f);
 		}
 		base.transform.Rotate(0f, speed * Time.deltaTime * 100f / 1.66f, 0f);
 	}
