@@ -123,6 +123,15 @@ namespace Tests
 		}
 
 		[Fact]
+		public void On_the_main_screen_a_tap_expands_the_collapsed_strip_keeping_the_first_slot_hidden()
+		{
+			MainScreen();
+			Game.Do("click 512 164", "run 70");
+			Assert.Equal(0, Y(StripManager.@delegate.rankAlert));
+			Assert.Equal(Vector3.zero, StripManager.@delegate.rewardIcon[0].transform.localScale);
+		}
+
+		[Fact]
 		public void Main_screen_shows_totals_buys_upgrades_and_coins_and_saves_the_toggle()
 		{
 			MainScreen(("startingDistance", 2500), ("totalDistance", 2500), ("totalCoinsCollected", 60), ("totalCarsDestroyed", 7));

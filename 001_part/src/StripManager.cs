@@ -338,7 +338,8 @@ public class StripManager : MonoBehaviour {
 	public virtual void instantNormalMinimize () {
 
 		// Snaps to the end state of minimize: alert y -220, height 144, background alpha 0, icons
-		// at y 20.
+		// at y 20, status collapsed.
+		status = 1;
 		Vector3 alertPosition = rankAlert.localPosition;
 		alertPosition.y = -220;
 		rankAlert.localPosition = alertPosition;
@@ -474,8 +475,15 @@ public class StripManager : MonoBehaviour {
 		iTween.MoveTo(tempObject, iTween.Hash("position", new Vector3(0, 390, 255) , "time", 0.8f, "easetype", iTween.EaseType.easeInBack, "oncomplete", "maximizeComplete", "oncompletetarget", gameObject));
 		iTween.ScaleTo(tempObject, iTween.Hash("scale", new Vector3(-90, 90, 0), "time", 0.8f, "easetype", iTween.EaseType.easeInBack));
 
+		// Slot 0 stays hidden in the first window, as in minimize.
 		for(var i = 0; i < rewardIcon.Length; i++)
+		{
+			if(firstDistanceNumber == 1 && i == 0)
+			{
+				continue;
+			}
 			iTween.ScaleTo(rewardIcon[i].gameObject, iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.8f, "easetype", iTween.EaseType.easeInBack));
+		}
 		iTween.ScaleTo(playerIcon.gameObject, iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.8f, "easetype", iTween.EaseType.easeInBack));
 
 	}
