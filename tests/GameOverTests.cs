@@ -223,21 +223,24 @@ namespace Tests
 		}
 
 		[Theory]
-		[InlineData(UiScaleMode.MatchWidth, 0, 366.67f, 800, -366.67f, 2)]
-		[InlineData(UiScaleMode.MatchHeight, 0, 400, 833.33f, -400, 1.3333f)]
-		public void Scaler_matches_one_side_and_keeps_the_edges(UiScaleMode mode, float ax, float ay, float bx, float by, float scale)
+		[InlineData(UiScaleMode.MatchWidth, 0, 366.67f, 800, -366.67f, 2, -213.33f)]
+		[InlineData(UiScaleMode.MatchHeight, 0, 400, 833.33f, -400, 1.3333f, 13.33f)]
+		public void Scaler_matches_one_side_and_keeps_the_edges(UiScaleMode mode, float ax, float ay, float bx, float by, float scale, float cy)
 		{
 			Game.Start("MainScreen");
 			Screen.width = 2048;
 			Screen.height = 1024;
 			GameObject canvas = Player.Scenes.Canvas("Canvas").gameObject;
 			RectTransform a = Player.Scenes.UI("A", canvas.transform, 0, 300, 200, 100), b = Player.Scenes.UI("B", canvas.transform, 400, -300, 100, 100);
+			// Just above the centre: the shift takes it below, and it moves once.
+			RectTransform c = Player.Scenes.UI("C", canvas.transform, 0, 10, 10, 10);
 			canvas.SetActive(false);
 			Player.Scenes.Add<AkCanvasScaler>(canvas, s => { s.UI_SCALE_MODE = mode; s.referenceResolution = new Vector2(1024, 768); });
 			canvas.SetActive(true);
 			Assert.Equal(new Vector2(ax, ay), a.anchoredPosition, (u, v) => Vector2.Distance(u, v) < 0.01f);
 			Assert.Equal(new Vector2(bx, by), b.anchoredPosition, (u, v) => Vector2.Distance(u, v) < 0.01f);
 			Assert.Equal(scale, b.localScale.y, 3);
+			Assert.Equal(cy, c.anchoredPosition.y, 2);
 		}
 	}
 }

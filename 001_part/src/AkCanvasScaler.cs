@@ -165,7 +165,7 @@ public class AkCanvasScaler : MonoBehaviour
 				if (_switch23 == UiScaleMode.MatchWidth)
 				{
 					// Children above the centre line move by topVar, those below by bottomVar;
-					// ones exactly at 0 stay put.
+					// ones exactly at 0 stay put, and each moves once.
 					if (!(childRect.anchoredPosition.y <= 0))
 					{
 						{
@@ -174,7 +174,7 @@ public class AkCanvasScaler : MonoBehaviour
 							childRect.anchoredPosition = setter;
 						}
 					}
-					if (!(childRect.anchoredPosition.y >= 0))
+					else if (!(childRect.anchoredPosition.y >= 0))
 					{
 						{
 							var setter = childRect.anchoredPosition;
@@ -193,7 +193,7 @@ public class AkCanvasScaler : MonoBehaviour
 							childRect.anchoredPosition = setter;
 						}
 					}
-					if (!(childRect.anchoredPosition.x >= 0))
+					else if (!(childRect.anchoredPosition.x >= 0))
 					{
 						{
 							var setter = childRect.anchoredPosition;
