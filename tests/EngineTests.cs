@@ -90,14 +90,14 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AKCollider_counts_touching_boxes_and_reads_containsPoint_as_half_extents()
+		public void AKCollider_counts_touching_boxes_and_contains_points_within_half_its_size()
 		{
 			AKCollider a = new AKCollider(new Vector3(0, 0, 0), new Vector3(4, 4, 4));
 			Assert.True(a.isCollidingWith(new AKCollider(new Vector3(3, 0, 0), new Vector3(2, 2, 2))));
 			Assert.False(a.isCollidingWith(new AKCollider(new Vector3(3.01f, 0, 0), new Vector3(2, 2, 2))));
 			Assert.False(a.isCollidingWith(new AKCollider(new Vector3(0, 0, -3.5f), new Vector3(2, 2, 2))));
-			Assert.True(a.containsPoint(new Vector3(4, -4, 4)));
-			Assert.False(a.containsPoint(new Vector3(4.01f, 0, 0)));
+			Assert.True(a.containsPoint(new Vector3(2, -2, 2)));
+			Assert.False(a.containsPoint(new Vector3(2.01f, 0, 0)));
 		}
 
 		[Fact]

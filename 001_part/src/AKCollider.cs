@@ -38,9 +38,8 @@ public struct AKCollider
 	
 	public bool containsPoint(Vector3 point)
 	{
-		// Unlike isCollidingWith, this treats boundSize as a half extent, so the tested box is
-		// twice as large.
-		if ((((((((((point.x >= (position.x - boundSize.x)) && (point.x <= (position.x + boundSize.x))) && (point.y >= (position.y - boundSize.y))) && (point.y <= (position.y + boundSize.y))) && (point.z >= (position.z - boundSize.z))) && (point.z <= (position.z + boundSize.z)))))))
+		// Like isCollidingWith, boundSize is the full width, so the box reaches half of it each way.
+		if ((((((((((point.x >= (position.x - boundSize.x / 2f)) && (point.x <= (position.x + boundSize.x / 2f))) && (point.y >= (position.y - boundSize.y / 2f))) && (point.y <= (position.y + boundSize.y / 2f))) && (point.z >= (position.z - boundSize.z / 2f))) && (point.z <= (position.z + boundSize.z / 2f)))))))
 		{
 			return true;
 		}
