@@ -177,7 +177,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AKButton_loads_its_textures_and_centres_its_inset_on_its_position()
+		public void AKButton_loads_its_textures_and_centres_its_scaled_inset_on_its_position()
 		{
 			Game.Start("Samples");
 			Resources.assets["btn/normal"] = Player.Scenes.Tex("btnNormal", 64, 32);
@@ -190,6 +190,8 @@ namespace Tests
 			Assert.Equal(new Rect(68, 34, 64, 32), g.pixelInset);
 			button.setScale(new Vector2(2, 2));
 			Assert.Equal(new Rect(36, 18, 128, 64), g.pixelInset);
+			button.setPosition(new Vector2(200, 100));
+			Assert.Equal(new Rect(136, 68, 128, 64), g.pixelInset);
 			button.setGlow();
 			Assert.Equal("btnGlow", g.texture.name);
 			button.setNormal();

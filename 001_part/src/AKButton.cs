@@ -40,14 +40,13 @@ public class AKButton : MonoBehaviour
 	{
 		{
 			var rect = self.GetComponent<GUITexture>().pixelInset;
-			// Divides by scale rather than multiplying as setScale does, so the two agree only at
-			// scale 1.
-			rect.x = ((-self.GetComponent<GUITexture>().texture.width) / (2f * scale.x)) + pos.x;
+			// Multiplies by scale as setScale does, so the scaled inset stays centred on pos.
+			rect.x = ((-self.GetComponent<GUITexture>().texture.width) * scale.x / 2f) + pos.x;
 			self.GetComponent<GUITexture>().pixelInset = rect;
 		}
 		{
 			var rect = self.GetComponent<GUITexture>().pixelInset;
-			rect.y = ((-self.GetComponent<GUITexture>().texture.height) / (2f * scale.y)) + pos.y;
+			rect.y = ((-self.GetComponent<GUITexture>().texture.height) * scale.y / 2f) + pos.y;
 			self.GetComponent<GUITexture>().pixelInset = rect;
 		}
 		position = pos;
