@@ -65,7 +65,7 @@ public class ButtonResponderBuyButton : ButtonListener{
 		if (upgradeBar) {
 			int num;
 			Vector2 dimensions;
-			num = 220/upgradeLength*upgradeLevel;
+			num = 220*upgradeLevel/upgradeLength;
 			dimensions = upgradeBar.sizeDelta;
 			float TempFloat;
 			TempFloat = num;
@@ -149,7 +149,7 @@ public class ButtonResponderBuyButton : ButtonListener{
 			if (upgradeBar) {
 				int num;
 				Vector2 dimensions;
-				num = 220/upgradeLength*upgradeLevel;
+				num = 220*upgradeLevel/upgradeLength;
 				dimensions = upgradeBar.sizeDelta;
 				float TempFloat;
 				TempFloat = num;
