@@ -1175,15 +1175,15 @@ public class GamePlay : MonoBehaviour
 		}
 		if (road_222.position.z<-(road_222.GetComponent<Collider>().bounds.size.z))
 		{
-			// The second piece switches to the same new prefab on its next wrap. Setting
-			// selectedRoad back stops it from switching twice, and the next change distance is 800
-			// to 1199 m further on.
+			// The second piece switches to the same new prefab on its next wrap. Recording it as
+			// prevRoad stops it from switching twice, and the next change distance is 800 to 1199 m
+			// further on.
 			if (selectedRoad != prevRoad)
 			{
 				Destroy(road_222.gameObject);
 				road_222=Instantiate(roadPrefab[selectedRoad],
 					new Vector3(0,-5,-250),Quaternion.identity) as Transform;
-				selectedRoad=prevRoad;
+				prevRoad=selectedRoad;
 				roadChangeDistance=distanceInMeters+Random.Range(800,1200);
 			}
 			road_222.position=new Vector3(road_111.position.x,road_111.position.y,
