@@ -10,9 +10,10 @@ public class GoogleTextToSpeech : MonoBehaviour {
 		
 		IEnumerator Start() {
 			 
-		 	// Collapses each whitespace run into one URL-encoded space.
+		 	// Collapses each whitespace run into one space, then percent-encodes the text: a space as
+		 	// %20, and '&', '#' and letters beyond ASCII too, so they stay in the q parameter.
 		 	Regex rgx = new Regex(@"\s+");
-		    string result = rgx.Replace(words,"%20");
+		    string result = System.Uri.EscapeDataString(rgx.Replace(words," "));
 		string url = "http://translate.google.com/translate_tts?tl=en&q="+result;
 
 		// The response is fetched but not played here.
