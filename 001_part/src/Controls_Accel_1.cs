@@ -84,7 +84,11 @@ public class Controls_Accel_1 : MonoBehaviour {
     }
    }
    // A finger that slid off the buttons and stays down, or lifted elsewhere, releases them.
-   if(!held){ leftbutton.texture = leftbuttonnormal; rightbutton.texture = rightbuttonnormal; GamePlay.inputVertical = 0; }
+   if(!held){
+    leftbutton.texture = leftbuttonnormal;
+    rightbutton.texture = rightbuttonnormal;
+    GamePlay.inputVertical = 0;
+   }
   }
   else{
    // This runs on every frame with no touches and starts a new coroutine each time.

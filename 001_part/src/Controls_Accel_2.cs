@@ -84,7 +84,11 @@ public class Controls_Accel_2 : MonoBehaviour {
     }
    }
    // A finger that slid off the buttons and stays down, or lifted elsewhere, releases them.
-   if(!held){ leftbutton.texture = leftbuttonnormal; rightbutton.texture = rightbuttonnormal; GamePlay.inputVertical = 0; }
+   if(!held){
+    leftbutton.texture = leftbuttonnormal;
+    rightbutton.texture = rightbuttonnormal;
+    GamePlay.inputVertical = 0;
+   }
   }
   else{
    // This repeats on every touchless frame and queues one coroutine per frame.

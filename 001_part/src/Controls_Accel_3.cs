@@ -68,7 +68,10 @@ public class Controls_Accel_3 : MonoBehaviour {
     }
    }
    // A finger that slid off the button and stays down, or lifted elsewhere, releases it.
-   if(!held){ leftbutton.texture = leftbuttonnormal; GamePlay.inputVertical = 0; }
+   if(!held){
+    leftbutton.texture = leftbuttonnormal;
+    GamePlay.inputVertical = 0;
+   }
   }
   else{
    // Every frame without touches starts another delayed reset.

@@ -86,7 +86,11 @@ public class Controls_Steer_2 : MonoBehaviour {
     }
    }
    // A finger that slid off the buttons and stays down, or lifted elsewhere, releases them.
-   if(!held){ leftbutton.texture = leftbuttonnormal; rightbutton.texture = rightbuttonnormal; GamePlay.accelX = 0; }
+   if(!held){
+    leftbutton.texture = leftbuttonnormal;
+    rightbutton.texture = rightbuttonnormal;
+    GamePlay.accelX = 0;
+   }
   }
   else{
    // This fires on every touchless frame and starts one coroutine per frame.

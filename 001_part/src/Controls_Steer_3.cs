@@ -87,7 +87,11 @@ public class Controls_Steer_3 : MonoBehaviour {
     }
    }
    // A finger that slid off the buttons and stays down, or lifted elsewhere, releases them.
-   if(!held){ leftbutton.texture = leftbuttonnormal; rightbutton.texture = rightbuttonnormal; GamePlay.accelX = 0; }
+   if(!held){
+    leftbutton.texture = leftbuttonnormal;
+    rightbutton.texture = rightbuttonnormal;
+    GamePlay.accelX = 0;
+   }
   }
   else{
    // This runs on each frame without touches and queues a new delayed reset each time.
