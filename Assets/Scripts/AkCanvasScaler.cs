@@ -34,19 +34,18 @@ public class AkCanvasScaler : MonoBehaviour
 		wmult = Screen.width / referenceResolution.x;
 		hmult = Screen.height / referenceResolution.y;
 		{
-			var _switch19 = UI_SCALE_MODE;
 			// Uniform modes copy one multiplier to both axes so children keep their aspect ratio.
-			if (_switch19 == UiScaleMode.MatchWidth)
+			if (UI_SCALE_MODE == UiScaleMode.MatchWidth)
 			{
 				usedmult = wmult;
 				hmult = wmult;
 			}
-			else if (_switch19 == UiScaleMode.MatchHeight)
+			else if (UI_SCALE_MODE == UiScaleMode.MatchHeight)
 			{
 				usedmult = hmult;
 				wmult = hmult;
 			}
-			else if (_switch19 == UiScaleMode.Stretch)
+			else if (UI_SCALE_MODE == UiScaleMode.Stretch)
 			{
 			}
 		}
@@ -63,8 +62,7 @@ public class AkCanvasScaler : MonoBehaviour
 			if (((transform.GetChild(i)).gameObject.activeSelf))
 			{
 				{
-					var _switch20 = UI_SCALE_MODE;
-					if (_switch20 == UiScaleMode.MatchWidth)
+					if (UI_SCALE_MODE == UiScaleMode.MatchWidth)
 					{
 						// The extents start at zero, so the top is never below 0 and the bottom
 						// never above it.
@@ -77,7 +75,7 @@ public class AkCanvasScaler : MonoBehaviour
 							oldLowest = childRect.anchoredPosition.y - (size.y / 2f);
 						}
 					}
-					else if (_switch20 == UiScaleMode.MatchHeight)
+					else if (UI_SCALE_MODE == UiScaleMode.MatchHeight)
 					{
 						if (!(oldHighest >= childRect.anchoredPosition.x + (size.x / 2f)))
 						{
@@ -106,8 +104,7 @@ public class AkCanvasScaler : MonoBehaviour
 			if (((transform.GetChild(i)).gameObject.activeSelf))
 			{
 				{
-					var _switch21 = UI_SCALE_MODE;
-					if (_switch21 == UiScaleMode.MatchWidth)
+					if (UI_SCALE_MODE == UiScaleMode.MatchWidth)
 					{
 						// usedmult is zero in Stretch mode, but these bounds are only read by the
 						// two uniform modes.
@@ -120,7 +117,7 @@ public class AkCanvasScaler : MonoBehaviour
 							newLowest = childRect.anchoredPosition.y - ((size.y * usedmult) / 2f);
 						}
 					}
-					else if (_switch21 == UiScaleMode.MatchHeight)
+					else if (UI_SCALE_MODE == UiScaleMode.MatchHeight)
 					{
 						if (!(newHighest >= childRect.anchoredPosition.x + ((size.x * usedmult) / 2f)))
 						{
@@ -136,8 +133,7 @@ public class AkCanvasScaler : MonoBehaviour
 			i++;
 		}
 		{
-			var _switch22 = UI_SCALE_MODE;
-			if (_switch22 == UiScaleMode.MatchWidth)
+			if (UI_SCALE_MODE == UiScaleMode.MatchWidth)
 			{
 				// Highest edge as a fraction of the half reference size: 270 of a 1080 reference
 				// gives 0.5.
@@ -147,7 +143,7 @@ public class AkCanvasScaler : MonoBehaviour
 				topVar = ((Screen.height * highGapPercent) / 2f) - newHighest;
 				bottomVar = (-((Screen.height * lowGapPercent) / 2f)) - newLowest;
 			}
-			else if (_switch22 == UiScaleMode.MatchHeight)
+			else if (UI_SCALE_MODE == UiScaleMode.MatchHeight)
 			{
 				highGapPercent = oldHighest / (referenceResolution.x * 0.5f);
 				lowGapPercent = -oldLowest / (referenceResolution.x * 0.5f);
@@ -161,8 +157,7 @@ public class AkCanvasScaler : MonoBehaviour
 		{
 			childRect = (RectTransform)transform.GetChild(i);
 			{
-				var _switch23 = UI_SCALE_MODE;
-				if (_switch23 == UiScaleMode.MatchWidth)
+				if (UI_SCALE_MODE == UiScaleMode.MatchWidth)
 				{
 					// Children above the centre line move by topVar, those below by bottomVar;
 					// ones exactly at 0 stay put, and each moves once.
@@ -183,7 +178,7 @@ public class AkCanvasScaler : MonoBehaviour
 						}
 					}
 				}
-				else if (_switch23 == UiScaleMode.MatchHeight)
+				else if (UI_SCALE_MODE == UiScaleMode.MatchHeight)
 				{
 					if (!(childRect.anchoredPosition.x <= 0))
 					{
