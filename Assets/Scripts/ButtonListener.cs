@@ -81,9 +81,7 @@ public class ButtonListener : MonoBehaviour{
 		UnityEngine.Rect mRect;
 		Vector2 mPos;
 		x = rectTransform.position.x - ActualWidth / 2;
-		Vector3 TempVector3;
-		TempVector3 = rectTransform.position;
-		y = TempVector3.y - ActualHeight / 2;
+		y = rectTransform.position.y - ActualHeight / 2;
 		mRect = new UnityEngine.Rect(x,y,ActualWidth,ActualHeight);
 		mPos = new Vector2(0,0);
 		isRecting = 0;
