@@ -416,8 +416,7 @@ public class StripManager : MonoBehaviour {
 
 		Vector3 tempPosition = tempObject.transform.position;
 		tempPosition.x = 0;
-		var tempYSpace = 390;
-		tempPosition.y = tempYSpace;
+		tempPosition.y = 390;
 		tempPosition.z = 255;
 		tempObject.transform.position = tempPosition;
 
