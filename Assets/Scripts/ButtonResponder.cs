@@ -82,29 +82,17 @@ public class ButtonResponder : ButtonListener{
 	public  override void OnUpdate (){
 		if (buttonNumber != 1001 && buttonNumber != 1002 && buttonNumber != 1003 && buttonNumber != 1004) {
 			if (Monitor.alertStatus != 0) {
-				float num;
 				Color color;
-				num = 0.25f;
 				color = rawImageComponent.color;
-				float TempFloat;
-				TempFloat = num;
-				color.a = TempFloat;
-				Color TempColor;
-				TempColor = color;
-				rawImageComponent.color = TempColor;
+				color.a = 0.25f;
+				rawImageComponent.color = color;
 				isEnabled = false;
 			}
 			if (Monitor.alertStatus == 0) {
-				int num;
 				Color color;
-				num = 1;
 				color = rawImageComponent.color;
-				float TempFloat;
-				TempFloat = num;
-				color.a = TempFloat;
-				Color TempColor;
-				TempColor = color;
-				rawImageComponent.color = TempColor;
+				color.a = 1;
+				rawImageComponent.color = color;
 				isEnabled = true;
 			}
 		}

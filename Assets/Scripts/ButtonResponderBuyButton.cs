@@ -63,16 +63,12 @@ public class ButtonResponderBuyButton : ButtonListener{
 		}
 		descriptionLabel.text = descriptions[upgradeLevel];
 		if (upgradeBar) {
-			int num;
+			int barWidth;
 			Vector2 dimensions;
-			num = 220*upgradeLevel/upgradeLength;
+			barWidth = 220*upgradeLevel/upgradeLength;
 			dimensions = upgradeBar.sizeDelta;
-			float TempFloat;
-			TempFloat = num;
-			dimensions.x = TempFloat;
-			Vector2 TempVector2;
-			TempVector2 = dimensions;
-			upgradeBar.sizeDelta = TempVector2;
+			dimensions.x = barWidth;
+			upgradeBar.sizeDelta = dimensions;
 		}
 	}
 	
@@ -88,29 +84,17 @@ public class ButtonResponderBuyButton : ButtonListener{
 			rawImageComponent.color = new Color(0.4705882f,0.9568627f,0.4745098f,1.0f);
 		}
 		if (Monitor.alertStatus != 0) {
-			float num;
 			Color color;
-			num = 0.25f;
 			color = rawImageComponent.color;
-			float TempFloat;
-			TempFloat = num;
-			color.a = TempFloat;
-			Color TempColor;
-			TempColor = color;
-			rawImageComponent.color = TempColor;
+			color.a = 0.25f;
+			rawImageComponent.color = color;
 			isEnabled = false;
 		}
 		if (Monitor.alertStatus == 0) {
-			int num;
 			Color color;
-			num = 1;
 			color = rawImageComponent.color;
-			float TempFloat;
-			TempFloat = num;
-			color.a = TempFloat;
-			Color TempColor;
-			TempColor = color;
-			rawImageComponent.color = TempColor;
+			color.a = 1;
+			rawImageComponent.color = color;
 			isEnabled = true;
 		}
 	}
@@ -147,16 +131,12 @@ public class ButtonResponderBuyButton : ButtonListener{
 				break;
 			}
 			if (upgradeBar) {
-				int num;
+				int barWidth;
 				Vector2 dimensions;
-				num = 220*upgradeLevel/upgradeLength;
+				barWidth = 220*upgradeLevel/upgradeLength;
 				dimensions = upgradeBar.sizeDelta;
-				float TempFloat;
-				TempFloat = num;
-				dimensions.x = TempFloat;
-				Vector2 TempVector2;
-				TempVector2 = dimensions;
-				upgradeBar.sizeDelta = TempVector2;
+				dimensions.x = barWidth;
+				upgradeBar.sizeDelta = dimensions;
 			}
 		}
 		else {
