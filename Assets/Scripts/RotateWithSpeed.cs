@@ -15,7 +15,7 @@ public class RotateWithSpeed : MonoBehaviour
 		if (Monitor.isPaused == 0)
 		{
 			for (int i = 0; i < gameObject.transform.childCount; i++)
-				gameObject.transform.GetChild(i).Rotate(GamePlay.currSpeed * 50, gameObject.transform.rotation.y, (float)0);
+				gameObject.transform.GetChild(i).Rotate(GamePlay.currSpeed * 50, gameObject.transform.rotation.y, 0);
 		}
 	}
 }
