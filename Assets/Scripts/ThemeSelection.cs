@@ -37,11 +37,11 @@ public class ThemeSelection : MonoBehaviour
 
 	private AKLabel alertLabel;
 
-	private AKLabel label_222;
+	private AKLabel theme2PriceLabel;
 
-	private AKLabel label_333;
+	private AKLabel theme3PriceLabel;
 
-	private AKLabel label_444;
+	private AKLabel theme4PriceLabel;
 
 	public Transform labelPrefab;
 
@@ -79,15 +79,15 @@ public class ThemeSelection : MonoBehaviour
 		{
 			font_scale = 12;
 		}
-		label_222 = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn2.pixelInset.x + btn2.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn2.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[2]:F0}", font_scale);
-		label_222.setAnchor(TextAnchor.MiddleLeft);
-		label_222.setAlignment(TextAlignment.Center);
-		label_333 = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn3.pixelInset.x + btn3.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn3.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[3]:F0}", font_scale);
-		label_333.setAnchor(TextAnchor.MiddleLeft);
-		label_333.setAlignment(TextAlignment.Center);
-		label_444 = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn4.pixelInset.x + btn4.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn4.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[4]:F0}", font_scale);
-		label_444.setAnchor(TextAnchor.MiddleLeft);
-		label_444.setAlignment(TextAlignment.Center);
+		theme2PriceLabel = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn2.pixelInset.x + btn2.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn2.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[2]:F0}", font_scale);
+		theme2PriceLabel.setAnchor(TextAnchor.MiddleLeft);
+		theme2PriceLabel.setAlignment(TextAlignment.Center);
+		theme3PriceLabel = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn3.pixelInset.x + btn3.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn3.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[3]:F0}", font_scale);
+		theme3PriceLabel.setAnchor(TextAnchor.MiddleLeft);
+		theme3PriceLabel.setAlignment(TextAlignment.Center);
+		theme4PriceLabel = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn4.pixelInset.x + btn4.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn4.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[4]:F0}", font_scale);
+		theme4PriceLabel.setAnchor(TextAnchor.MiddleLeft);
+		theme4PriceLabel.setAlignment(TextAlignment.Center);
 		GetComponent<AudioSource>().PlayOneShot(closeSound);
 		iTween.MoveTo(frameRight.gameObject, iTween.Hash("position", new Vector3(1f, frameRight.pixelInset.y, 10f), "easetype", iTween.EaseType.easeInSine, "time", 0.5f));
 		iTween.MoveTo(frameLeft.gameObject, iTween.Hash("position", new Vector3(-1f, frameRight.pixelInset.y, 10f), "easetype", iTween.EaseType.easeInSine, "time", 0.5f));
@@ -102,15 +102,15 @@ public class ThemeSelection : MonoBehaviour
 		// A value of 1 marks an owned theme, so its price label is hidden from the start.
 		if (PlayerPrefs.GetInt($"{$"themeStatus_{2:F0}"}") == 1)
 		{
-			label_222.setActive(false);
+			theme2PriceLabel.setActive(false);
 		}
 		if (PlayerPrefs.GetInt($"{$"themeStatus_{3:F0}"}") == 1)
 		{
-			label_333.setActive(false);
+			theme3PriceLabel.setActive(false);
 		}
 		if (PlayerPrefs.GetInt($"{$"themeStatus_{4:F0}"}") == 1)
 		{
-			label_444.setActive(false);
+			theme4PriceLabel.setActive(false);
 		}
 	}
 
@@ -172,13 +172,13 @@ public class ThemeSelection : MonoBehaviour
 			switch (currentPurchase)
 			{
 			case 2:
-				label_222.setActive(false);
+				theme2PriceLabel.setActive(false);
 				break;
 			case 3:
-				label_333.setActive(false);
+				theme3PriceLabel.setActive(false);
 				break;
 			case 4:
-				label_444.setActive(false);
+				theme4PriceLabel.setActive(false);
 				break;
 			}
 			// The theme is marked owned before cash is deducted; cash is read again from
