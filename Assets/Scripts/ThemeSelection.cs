@@ -79,24 +79,24 @@ public class ThemeSelection : MonoBehaviour
 		{
 			font_scale = 12;
 		}
-		theme2PriceLabel = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn2.pixelInset.x + btn2.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn2.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[2]:F0}", font_scale);
+		theme2PriceLabel = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (btn2.pixelInset.x + btn2.pixelInset.width * 0.45f), -Screen.height / 2f + btn2.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{cashPack[2]:F0}", font_scale);
 		theme2PriceLabel.setAnchor(TextAnchor.MiddleLeft);
 		theme2PriceLabel.setAlignment(TextAlignment.Center);
-		theme3PriceLabel = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn3.pixelInset.x + btn3.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn3.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[3]:F0}", font_scale);
+		theme3PriceLabel = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (btn3.pixelInset.x + btn3.pixelInset.width * 0.45f), -Screen.height / 2f + btn3.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{cashPack[3]:F0}", font_scale);
 		theme3PriceLabel.setAnchor(TextAnchor.MiddleLeft);
 		theme3PriceLabel.setAlignment(TextAlignment.Center);
-		theme4PriceLabel = new AKLabel(labelPrefab, new Vector3((float)(-Screen.width) / 2f + (btn4.pixelInset.x + btn4.pixelInset.width * 0.45f), (float)(-Screen.height) / 2f + btn4.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{(float)cashPack[4]:F0}", font_scale);
+		theme4PriceLabel = new AKLabel(labelPrefab, new Vector3(-Screen.width / 2f + (btn4.pixelInset.x + btn4.pixelInset.width * 0.45f), -Screen.height / 2f + btn4.pixelInset.y + btn2.pixelInset.height * 0.28f, 1f), $"{cashPack[4]:F0}", font_scale);
 		theme4PriceLabel.setAnchor(TextAnchor.MiddleLeft);
 		theme4PriceLabel.setAlignment(TextAlignment.Center);
 		GetComponent<AudioSource>().PlayOneShot(closeSound);
 		iTween.MoveTo(frameRight.gameObject, iTween.Hash("position", new Vector3(1f, frameRight.pixelInset.y, 10f), "easetype", iTween.EaseType.easeInSine, "time", 0.5f));
 		iTween.MoveTo(frameLeft.gameObject, iTween.Hash("position", new Vector3(-1f, frameRight.pixelInset.y, 10f), "easetype", iTween.EaseType.easeInSine, "time", 0.5f));
-		alertLabel = new AKLabel(labelPrefab, new Vector3(15 * Screen.width / 1024, 42 * Screen.height / 768, 7f), $"DO YOU WANT TO BUY THIS ITEM FOR \n{1231:F0} CASH?", (float)font_scale * 1.3f);
+		alertLabel = new AKLabel(labelPrefab, new Vector3(15 * Screen.width / 1024, 42 * Screen.height / 768, 7f), $"DO YOU WANT TO BUY THIS ITEM FOR \n{1231:F0} CASH?", font_scale * 1.3f);
 		alertLabel.setAnchor(TextAnchor.MiddleLeft);
 		alertLabel.setAlignment(TextAlignment.Center);
 		alertLabel.setActive(false);
 		availableCash = PlayerPrefs.GetInt("availableCash", 0);
-		cashLabel = new AKLabel(labelPrefab, new Vector3((float)Screen.width / 2f - (float)font_scale * 5f, (float)(140 * Screen.height / 320), 1f), $"{(float)availableCash:F0}", font_scale * 1.3f);
+		cashLabel = new AKLabel(labelPrefab, new Vector3(Screen.width / 2f - font_scale * 5f, 140 * Screen.height / 320, 1f), $"{(float)availableCash:F0}", font_scale * 1.3f);
 		cashLabel.setAnchor(TextAnchor.MiddleCenter);
 		cashLabel.setAlignment(TextAlignment.Center);
 		// A value of 1 marks an owned theme, so its price label is hidden from the start.
@@ -203,7 +203,7 @@ public class ThemeSelection : MonoBehaviour
 		// get-coins instead.
 		if (PlayerPrefs.GetInt("availableCash") >= cashPack[currentPurchase])
 		{
-			alertLabel.setString($"{(float)cashPack[currentPurchase]:F0}");
+			alertLabel.setString($"{cashPack[currentPurchase]:F0}");
 			alertLabel.setActive(true);
 			StaticAlertGUI.currentAlert = 7;
 			alertGroup.gameObject.SetActive(true);
@@ -212,7 +212,7 @@ public class ThemeSelection : MonoBehaviour
 		}
 		else
 		{
-			alertLabel.setString($"{$"DO YOU WANT TO BUY THIS ITEM FOR \n{(float)cashPack[currentPurchase]:F0} CASH?"}");
+			alertLabel.setString($"{$"DO YOU WANT TO BUY THIS ITEM FOR \n{cashPack[currentPurchase]:F0} CASH?"}");
 			alertGroup.gameObject.SetActive(true);
 			buyButton.enabled = false;
 			getcoinsButton.enabled = true;
