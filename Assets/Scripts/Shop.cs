@@ -62,25 +62,25 @@ public class Shop : MonoBehaviour
 		// Labels are placed from the pixelInset of each button, shifted by half the screen because
 		// the label space is centred; they sit horizontally centred just above the button's bottom
 		// edge.
-		AKLabel bigTxt = new AKLabel(labelPrefab, new Vector3(-Screen.width/2f + (btn1.pixelInset.x + btn1.pixelInset.width/2f), -Screen.height/2f + btn1.pixelInset.y + Screen.height * 0.025f, 1), string.Format("{0:F0} - ${1:F2}", cashPack[1], packPrice[1]), bigFont);
-		bigTxt.setAnchor(TextAnchor.LowerCenter);
-		bigTxt.setAlignment(TextAlignment.Center);
-		bigTxt.setColor(new Color(0.039215688f,0.039215688f,0.039215688f,1));
+		AKLabel pack1Label = new AKLabel(labelPrefab, new Vector3(-Screen.width/2f + (btn1.pixelInset.x + btn1.pixelInset.width/2f), -Screen.height/2f + btn1.pixelInset.y + Screen.height * 0.025f, 1), string.Format("{0:F0} - ${1:F2}", cashPack[1], packPrice[1]), bigFont);
+		pack1Label.setAnchor(TextAnchor.LowerCenter);
+		pack1Label.setAlignment(TextAlignment.Center);
+		pack1Label.setColor(new Color(0.039215688f,0.039215688f,0.039215688f,1));
 
-		AKLabel bigTxt2 = new AKLabel(labelPrefab, new Vector3(-Screen.width/2f + (btn2.pixelInset.x + btn2.pixelInset.width/2f), -Screen.height/2f + btn2.pixelInset.y + Screen.height * 0.025f, 1), string.Format("{0:F0} - ${1:F2}", cashPack[2], packPrice[2]), bigFont);
-		bigTxt2.setAnchor(TextAnchor.LowerCenter);
-		bigTxt2.setAlignment(TextAlignment.Center);
-		bigTxt2.setColor(new Color(0.039215688f,0.039215688f,0.039215688f,1));
+		AKLabel pack2Label = new AKLabel(labelPrefab, new Vector3(-Screen.width/2f + (btn2.pixelInset.x + btn2.pixelInset.width/2f), -Screen.height/2f + btn2.pixelInset.y + Screen.height * 0.025f, 1), string.Format("{0:F0} - ${1:F2}", cashPack[2], packPrice[2]), bigFont);
+		pack2Label.setAnchor(TextAnchor.LowerCenter);
+		pack2Label.setAlignment(TextAlignment.Center);
+		pack2Label.setColor(new Color(0.039215688f,0.039215688f,0.039215688f,1));
 
-		AKLabel bigTxt3 = new AKLabel(labelPrefab, new Vector3(-Screen.width/2f + (btn3.pixelInset.x + btn3.pixelInset.width/2f), -Screen.height/2f + btn3.pixelInset.y + Screen.height * 0.025f, 1), string.Format("{0:F0} - ${1:F2}", cashPack[3], packPrice[3]), bigFont);
-		bigTxt3.setAnchor(TextAnchor.LowerCenter);
-		bigTxt3.setAlignment(TextAlignment.Center);
-		bigTxt3.setColor(new Color(0.039215688f,0.039215688f,0.039215688f,1));
+		AKLabel pack3Label = new AKLabel(labelPrefab, new Vector3(-Screen.width/2f + (btn3.pixelInset.x + btn3.pixelInset.width/2f), -Screen.height/2f + btn3.pixelInset.y + Screen.height * 0.025f, 1), string.Format("{0:F0} - ${1:F2}", cashPack[3], packPrice[3]), bigFont);
+		pack3Label.setAnchor(TextAnchor.LowerCenter);
+		pack3Label.setAlignment(TextAlignment.Center);
+		pack3Label.setColor(new Color(0.039215688f,0.039215688f,0.039215688f,1));
 
-		AKLabel bigTxt4 = new AKLabel(labelPrefab, new Vector3(-Screen.width/2f + (btn4.pixelInset.x + btn4.pixelInset.width/2f), -Screen.height/2f + btn4.pixelInset.y + Screen.height * 0.025f, 1), string.Format("{0:F0} - ${1:F2}", cashPack[4], packPrice[4]), bigFont);
-		bigTxt4.setAnchor(TextAnchor.LowerCenter);
-		bigTxt4.setAlignment(TextAlignment.Center);
-		bigTxt4.setColor(new Color(0.039215688f,0.039215688f,0.039215688f,1));
+		AKLabel pack4Label = new AKLabel(labelPrefab, new Vector3(-Screen.width/2f + (btn4.pixelInset.x + btn4.pixelInset.width/2f), -Screen.height/2f + btn4.pixelInset.y + Screen.height * 0.025f, 1), string.Format("{0:F0} - ${1:F2}", cashPack[4], packPrice[4]), bigFont);
+		pack4Label.setAnchor(TextAnchor.LowerCenter);
+		pack4Label.setAlignment(TextAlignment.Center);
+		pack4Label.setColor(new Color(0.039215688f,0.039215688f,0.039215688f,1));
 
 		availableCash = PlayerPrefs.GetInt("availableCash", 0);
 
