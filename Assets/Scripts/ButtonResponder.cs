@@ -8,7 +8,7 @@ public class ButtonResponder : ButtonListener{
 	
 	public  override void OnStart (){
 		if (buttonNumber == 10 && Monitor.isInAppAvailable==false) {
-			gameObject.transform.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 		if (PlayerPrefs.GetInt("themesUnlocked")==0) {
 			PlayerPrefs.SetInt("themesUnlocked",1);

@@ -24,7 +24,7 @@ public class ButtonResponsePause : ButtonListener{
 	}
 	
 	public  override void OnButtonClicked (){
-		if (!gameObject.transform.gameObject.activeSelf || GamePlay.gameOver!=0) {
+		if (!gameObject.activeSelf || GamePlay.gameOver!=0) {
 			return;
 		}
 		if (AudioManager.@delegate!=null) {
