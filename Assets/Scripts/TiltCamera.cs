@@ -4,7 +4,7 @@ using UnityEngine;
 /// Same as RotateCamera: it rolls toward acceleration.x times -tiltAngle, so an x of 0.5 gives -45
 /// degrees.
 /// </summary>
-public class au : MonoBehaviour {
+public class TiltCamera : MonoBehaviour {
 
 	private float smooth = 5.0f;
 	public float tiltAngle = 90.0f;
