@@ -17,11 +17,11 @@ public class btn_VehicleSelection : UnityEngine.MonoBehaviour
     {
         // Tab and upgrade buttons take localised art indexed by serial; this must run before
         // normalTexture is captured.
-        if (btnType == 1 || btnType == 4) (this.GetComponent<UnityEngine.GUITexture>() as UnityEngine.GUITexture).texture = Language.finalButtonTextures[serial];
-        normalTexture = (UnityEngine.Texture2D)(this.GetComponent<UnityEngine.GUITexture>().texture as UnityEngine.Texture2D);
+        if (btnType == 1 || btnType == 4) this.GetComponent<UnityEngine.GUITexture>().texture = Language.finalButtonTextures[serial];
+        normalTexture = this.GetComponent<UnityEngine.GUITexture>().texture as UnityEngine.Texture2D;
         // Font size scales with screen height from a 640-pixel base, so a 1280-high screen gives
         // 40 and a 320-high screen gives 10.
-        var foSize = 20 * UnityEngine.Screen.height / 640;
+        var fontSize = 20 * UnityEngine.Screen.height / 640;
         // Paints and tyres below 4 get no price label.
         if (btnType == 2 && btnNumber >= 4)
         {
@@ -29,7 +29,7 @@ public class btn_VehicleSelection : UnityEngine.MonoBehaviour
             // subtracted because the label is placed relative to the screen centre; with x=100,
             // width=200 on an 800-wide screen the result is 100+110-400 = -190.
             priceLabel = new AKLabel(labelPrefab, new UnityEngine.Vector3(this.GetComponent<UnityEngine.GUITexture>().pixelInset.x + this.GetComponent<UnityEngine.GUITexture>().pixelInset.width * 0.55f - UnityEngine.Screen.width / 2f,
-                                                                          this.GetComponent<UnityEngine.GUITexture>().pixelInset.y + this.GetComponent<UnityEngine.GUITexture>().pixelInset.height * 0.89f - UnityEngine.Screen.height / 2f, 3), string.Format("{0:F0}", (float)VehicleDisplayRotation.paintPrice[btnNumber]), foSize);
+                                                                          this.GetComponent<UnityEngine.GUITexture>().pixelInset.y + this.GetComponent<UnityEngine.GUITexture>().pixelInset.height * 0.89f - UnityEngine.Screen.height / 2f, 3), string.Format("{0:F0}", VehicleDisplayRotation.paintPrice[btnNumber]), fontSize);
             priceLabel.setAnchor(UnityEngine.TextAnchor.UpperCenter);
             priceLabel.setAlignment(UnityEngine.TextAlignment.Left);
             priceLabel.setColor(UnityEngine.Color.black);
@@ -37,7 +37,7 @@ public class btn_VehicleSelection : UnityEngine.MonoBehaviour
         if (btnType == 3 && btnNumber >= 4)
         {
             priceLabel = new AKLabel(labelPrefab, new UnityEngine.Vector3(this.GetComponent<UnityEngine.GUITexture>().pixelInset.x + this.GetComponent<UnityEngine.GUITexture>().pixelInset.width * 0.55f - UnityEngine.Screen.width / 2f,
-                                                                          this.GetComponent<UnityEngine.GUITexture>().pixelInset.y + this.GetComponent<UnityEngine.GUITexture>().pixelInset.height * 0.99f - UnityEngine.Screen.height / 2f, 3), string.Format("{0:F0}", (float)VehicleDisplayRotation.tyrePrice[btnNumber]), foSize);
+                                                                          this.GetComponent<UnityEngine.GUITexture>().pixelInset.y + this.GetComponent<UnityEngine.GUITexture>().pixelInset.height * 0.99f - UnityEngine.Screen.height / 2f, 3), string.Format("{0:F0}", VehicleDisplayRotation.tyrePrice[btnNumber]), fontSize);
             priceLabel.setAnchor(UnityEngine.TextAnchor.UpperCenter);
             priceLabel.setAlignment(UnityEngine.TextAlignment.Left);
             priceLabel.setColor(UnityEngine.Color.black);
@@ -47,7 +47,7 @@ public class btn_VehicleSelection : UnityEngine.MonoBehaviour
         if (btnType == 4)
         {
             priceLabel = new AKLabel(labelPrefab, new UnityEngine.Vector3(this.GetComponent<UnityEngine.GUITexture>().pixelInset.x + this.GetComponent<UnityEngine.GUITexture>().pixelInset.width * 0.48f - UnityEngine.Screen.width / 2f,
-                                                                          this.GetComponent<UnityEngine.GUITexture>().pixelInset.y + this.GetComponent<UnityEngine.GUITexture>().pixelInset.height * 0.26f - UnityEngine.Screen.height / 2f, 3), string.Format("{0:F0}", (float)VehicleDisplayRotation.upgradePrice[btnNumber]), foSize);
+                                                                          this.GetComponent<UnityEngine.GUITexture>().pixelInset.y + this.GetComponent<UnityEngine.GUITexture>().pixelInset.height * 0.26f - UnityEngine.Screen.height / 2f, 3), string.Format("{0:F0}", VehicleDisplayRotation.upgradePrice[btnNumber]), fontSize);
             priceLabel.setAnchor(UnityEngine.TextAnchor.MiddleLeft);
             priceLabel.setAlignment(UnityEngine.TextAlignment.Left);
             // Zero is never a real price, so the first Update always differs from it and refreshes
@@ -59,7 +59,6 @@ public class btn_VehicleSelection : UnityEngine.MonoBehaviour
     }
     public virtual void Update()
     {
-        bool mcBool = true;
         if (btnType == 1)
         {
             // Tab buttons glow while their own tab is selected.
@@ -71,18 +70,18 @@ public class btn_VehicleSelection : UnityEngine.MonoBehaviour
             // Paint, tyre and upgrade buttons are visible only while the matching tab (btnType) is
             // selected.
             if (VehicleDisplayRotation.currentSelectedItem == btnType && this.GetComponent<UnityEngine.GUITexture>().enabled == false) this.GetComponent<UnityEngine.GUITexture>().enabled = true;
-            if (VehicleDisplayRotation.currentSelectedItem != btnType && this.GetComponent<UnityEngine.GUITexture>().enabled == mcBool) this.GetComponent<UnityEngine.GUITexture>().enabled = false;
+            if (VehicleDisplayRotation.currentSelectedItem != btnType && this.GetComponent<UnityEngine.GUITexture>().enabled == true) this.GetComponent<UnityEngine.GUITexture>().enabled = false;
             // The paint button matching the car's current texture reports its corner so the
             // selection border can be drawn there.
-            if (VehicleDisplayRotation.currentSelectedItem == 2 && (VehicleDisplayRotation.currentUpperTransform.GetComponent(typeof(VehicleTextureLinks)) as VehicleTextureLinks).targetTexture == btnNumber && this.GetComponent<UnityEngine.GUITexture>().enabled == mcBool)
+            if (VehicleDisplayRotation.currentSelectedItem == 2 && (VehicleDisplayRotation.currentUpperTransform.GetComponent(typeof(VehicleTextureLinks)) as VehicleTextureLinks).targetTexture == btnNumber && this.GetComponent<UnityEngine.GUITexture>().enabled == true)
                 VehicleDisplayRotation.colourBorderPosition = new UnityEngine.Vector2(this.GetComponent<UnityEngine.GUITexture>().pixelInset.x, this.GetComponent<UnityEngine.GUITexture>().pixelInset.y);
-            if (VehicleDisplayRotation.currentSelectedItem == 3 && (VehicleDisplayRotation.currentUpperTransform.GetComponent(typeof(VehicleTextureLinks)) as VehicleTextureLinks).targetTyre == btnNumber && this.GetComponent<UnityEngine.GUITexture>().enabled == mcBool)
+            if (VehicleDisplayRotation.currentSelectedItem == 3 && (VehicleDisplayRotation.currentUpperTransform.GetComponent(typeof(VehicleTextureLinks)) as VehicleTextureLinks).targetTyre == btnNumber && this.GetComponent<UnityEngine.GUITexture>().enabled == true)
                 VehicleDisplayRotation.colourBorderPosition = new UnityEngine.Vector2(this.GetComponent<UnityEngine.GUITexture>().pixelInset.x, this.GetComponent<UnityEngine.GUITexture>().pixelInset.y);
             if (priceLabel != null)
                 if (!VehicleDisplayRotation.featuresVisible)
                 {
                     // Each activeSelf check keeps setActive from being called every frame.
-                    if (priceLabel.self.gameObject.activeSelf == mcBool) priceLabel.setActive(false);
+                    if (priceLabel.self.gameObject.activeSelf == true) priceLabel.setActive(false);
                 }
                 else
                 {
@@ -90,16 +89,16 @@ public class btn_VehicleSelection : UnityEngine.MonoBehaviour
                     {
                         // Glow on a paint or tyre button marks it as not owned (status 0), so the
                         // price shows only for items still to be bought.
-                        if (this.GetComponent<UnityEngine.GUITexture>().enabled == mcBool && this.GetComponent<UnityEngine.GUITexture>().texture == glowTexture && priceLabel.self.gameObject.activeSelf == false) priceLabel.setActive(true);
+                        if (this.GetComponent<UnityEngine.GUITexture>().enabled == true && this.GetComponent<UnityEngine.GUITexture>().texture == glowTexture && priceLabel.self.gameObject.activeSelf == false) priceLabel.setActive(true);
                         if (this.GetComponent<UnityEngine.GUITexture>().enabled == false || this.GetComponent<UnityEngine.GUITexture>().texture == normalTexture)
-                            if (priceLabel.self.gameObject.activeSelf == mcBool) priceLabel.setActive(false);
+                            if (priceLabel.self.gameObject.activeSelf == true) priceLabel.setActive(false);
                     }
                     if (btnType == 4)
                     {
                         // Upgrade labels use the opposite rule and show while the button is not
                         // glowing, since glow marks a maxed upgrade.
-                        if (this.GetComponent<UnityEngine.GUITexture>().enabled == mcBool && this.GetComponent<UnityEngine.GUITexture>().texture != glowTexture && priceLabel.self.gameObject.activeSelf == false) priceLabel.setActive(true);
-                        if (this.GetComponent<UnityEngine.GUITexture>().enabled == false && priceLabel.self.gameObject.activeSelf == mcBool) priceLabel.setActive(false);
+                        if (this.GetComponent<UnityEngine.GUITexture>().enabled == true && this.GetComponent<UnityEngine.GUITexture>().texture != glowTexture && priceLabel.self.gameObject.activeSelf == false) priceLabel.setActive(true);
+                        if (this.GetComponent<UnityEngine.GUITexture>().enabled == false && priceLabel.self.gameObject.activeSelf == true) priceLabel.setActive(false);
                     }
                 }
         }
@@ -126,7 +125,7 @@ public class btn_VehicleSelection : UnityEngine.MonoBehaviour
                 // glows and the label hides.
                 if (upgradePriceLocal != -1)
                 {
-                    priceLabel.setString(string.Format("{0:F0}", (float)VehicleDisplayRotation.upgradePrice[btnNumber]));
+                    priceLabel.setString(string.Format("{0:F0}", VehicleDisplayRotation.upgradePrice[btnNumber]));
                     (this.GetComponent(typeof(ZoomingGUINew)) as ZoomingGUINew).flag = 0;
                     this.GetComponent<UnityEngine.GUITexture>().texture = normalTexture;
                 }
