@@ -8,7 +8,7 @@ public class btn_VehicleDisplayShop : UnityEngine.MonoBehaviour
     private UnityEngine.Texture2D normalTexture;
     public virtual void Awake()
     {
-        normalTexture = (UnityEngine.Texture2D)(this.GetComponent<UnityEngine.GUITexture>().texture as UnityEngine.Texture2D);
+        normalTexture = this.GetComponent<UnityEngine.GUITexture>().texture as UnityEngine.Texture2D;
     }
     public virtual void Start()
     {
