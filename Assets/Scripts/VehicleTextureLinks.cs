@@ -33,8 +33,8 @@ public class VehicleTextureLinks : UnityEngine.MonoBehaviour
             currentTyre = targetTyre;
             // Assumes reflectionWheels has at least as many children as wheels, in the same order.
             var wheelIndex = 0; while (wheelIndex < wheels.childCount) { {
-                    (wheels.GetChild(wheelIndex) as UnityEngine.Transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = tyres[currentTyre - 1];
-                    (reflectionWheels.GetChild(wheelIndex) as UnityEngine.Transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = tyres[currentTyre - 1];
+                    wheels.GetChild(wheelIndex).GetComponent<UnityEngine.Renderer>().material.mainTexture = tyres[currentTyre - 1];
+                    reflectionWheels.GetChild(wheelIndex).GetComponent<UnityEngine.Renderer>().material.mainTexture = tyres[currentTyre - 1];
                 }; wheelIndex = wheelIndex + 1; }
         }
     }
