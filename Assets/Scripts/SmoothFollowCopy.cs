@@ -23,10 +23,10 @@ public class SmoothFollowCopy : MonoBehaviour
 		// Keeping zCor below distance keeps the square root argument positive, so the height stays
 		// above zero.
 		if (zCor > distance * 0.98f) zCor = distance * 0.98f;
-		float z = Mathf.Sqrt(distance * distance - (zCor * zCor));
+		float height = Mathf.Sqrt(distance * distance - (zCor * zCor));
 
 		// Smooth the position.
-		transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, z, -zCor), GamePlay.deltaTimeBackUp);
+		transform.position = Vector3.Lerp(transform.position, new Vector3(transform.position.x, height, -zCor), GamePlay.deltaTimeBackUp);
 
 		// Always look at the target.
 		transform.LookAt(target);
