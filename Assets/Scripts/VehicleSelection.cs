@@ -17,7 +17,7 @@ public class VehicleSelection : MonoBehaviour
 
 	public GUITexture alert;
 
-	private AudioSource backgroungMusic;
+	private AudioSource backgroundMusic;
 
 	public GUITexture btn1;
 	public GUITexture btn2;
