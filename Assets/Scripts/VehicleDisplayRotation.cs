@@ -333,11 +333,11 @@ public class VehicleDisplayRotation : MonoBehaviour
 		currentUpperTransform = vehiclesArray[currentlyDisplayedCar-1];
 		
 		//Initialize Labels
-		int s = (int)((20.0 * (float)Screen.width )/ 1024.0);     
+		int s = (int)((20.0 * Screen.width )/ 1024.0);     
         // pixelInset counts from the lower left of the screen, while labels are placed around the
         // screen centre, so half the screen size is taken off each axis.
         speedLabel 	= new AKLabel(labelPrefab, new Vector3(-Screen.width/2f +
-														   	+ (speedBar.pixelInset.x + speedWidth) + Screen.width * 0.01f, 
+														   	(speedBar.pixelInset.x + speedWidth) + Screen.width * 0.01f, 
 															-Screen.height/2f + speedBar.pixelInset.y - Screen.width * 0.005f, 1), 
 														  	string.Format("{0:F0}",speedSelected), s);                
         speedLabel.setAnchor(TextAnchor.LowerLeft);
@@ -854,7 +854,6 @@ public class VehicleDisplayRotation : MonoBehaviour
         // the move goes on.
         seconds /=2;
         float orgSeconds = seconds;
-        float diff = Time.time;
         Vector2 newpos =  new Vector2();;
         // The loop ends once t passes 1; the last step may stop a little short of endpos.
         while (t <= 1.0) 
