@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class MusicPlayingScipt : MonoBehaviour {
 	public AudioClip bgMusic;
-	private AudioSource backgroungMusic;
+	private AudioSource backgroundMusic;
 	public static string currentMusicFlag;	
 	public static string targetMusicFlag;
 	public static int isMusicOn;
@@ -24,24 +24,24 @@ public class MusicPlayingScipt : MonoBehaviour {
 	public void Start () {
 			// Read only once, so a change to "option3" has no effect until a new player starts.
 			isMusicOn = PlayerPrefs.GetInt("option3");
-			backgroungMusic = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
-			backgroungMusic.loop = true;
-			backgroungMusic.playOnAwake = true;
-			backgroungMusic.clip = bgMusic;
-			backgroungMusic.volume=0.7f;
-			backgroungMusic.pitch = 1;
-			backgroungMusic.rolloffMode = AudioRolloffMode.Linear;
+			backgroundMusic = (AudioSource)gameObject.AddComponent(typeof(AudioSource));
+			backgroundMusic.loop = true;
+			backgroundMusic.playOnAwake = true;
+			backgroundMusic.clip = bgMusic;
+			backgroundMusic.volume=0.7f;
+			backgroundMusic.pitch = 1;
+			backgroundMusic.rolloffMode = AudioRolloffMode.Linear;
 	}
 	
 	public void Update () {
 		// Acts only on a change of flag. "menu" plays the music and "game" stops it.
 		if (isMusicOn == 1 && currentMusicFlag != targetMusicFlag) {
-		if (targetMusicFlag == "menu") backgroungMusic.Play();
-		if (targetMusicFlag == "game") backgroungMusic.Stop();
+		if (targetMusicFlag == "menu") backgroundMusic.Play();
+		if (targetMusicFlag == "game") backgroundMusic.Stop();
 		currentMusicFlag=targetMusicFlag;
 		}
-		if (isMusicOn == 2 && backgroungMusic.isPlaying == true) {
-			backgroungMusic.Stop();
+		if (isMusicOn == 2 && backgroundMusic.isPlaying == true) {
+			backgroundMusic.Stop();
 			// Clearing the flag makes a later switch back to value 1 start the music again.
 			currentMusicFlag = "";
 		}
