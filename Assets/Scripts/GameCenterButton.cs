@@ -40,10 +40,7 @@ public class GameCenterButton : MonoBehaviour
 	/// </summary>
 	public virtual void OnMouseExit()
 	{
-		{
-			var setter = GetComponent<GUITexture>();
-			setter.texture = normalTexture;
-		}
+		GetComponent<GUITexture>().texture = normalTexture;
 		{
 			var rect = GetComponent<GUITexture>().pixelInset;
 			rect.height = ActualHeight;
@@ -97,10 +94,7 @@ public class GameCenterButton : MonoBehaviour
 	
 	public virtual void OnMouseUpAsButton()
 	{
-		{
-			var setter = GetComponent<GUITexture>();
-			setter.texture = normalTexture;
-		}
+		GetComponent<GUITexture>().texture = normalTexture;
 		{
 			var rect = GetComponent<GUITexture>().pixelInset;
 			rect.height = ActualHeight;

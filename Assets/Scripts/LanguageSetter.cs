@@ -53,14 +53,13 @@ public class LanguageSetter : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool shown = true;
 		// The highlight border follows the saved "mylanguage" value every frame, so it updates
 		// when the preference changes elsewhere.
 		if (!this.border.enabled && PlayerPrefs.GetInt("mylanguage") == this.btnNumber)
 		{
 			this.border.enabled = true;
 		}
-		if (this.border.enabled == shown && PlayerPrefs.GetInt("mylanguage") != this.btnNumber)
+		if (this.border.enabled == true && PlayerPrefs.GetInt("mylanguage") != this.btnNumber)
 		{
 			this.border.enabled = false;
 		}
@@ -92,25 +91,21 @@ public class LanguageSetter : MonoBehaviour
 	/// </summary>
 	public virtual void OnMouseDown()
 	{
-		float value = base.GetComponent<GUITexture>().pixelInset.height - this.height;
 		GUITexture texture = base.GetComponent<GUITexture>();
 		Rect inset = texture.pixelInset;
-		inset.height = value;
+		inset.height = base.GetComponent<GUITexture>().pixelInset.height - this.height;
 		texture.pixelInset = inset;
-		value = base.GetComponent<GUITexture>().pixelInset.width - this.width;
 		texture = base.GetComponent<GUITexture>();
 		inset = texture.pixelInset;
-		inset.width = value;
+		inset.width = base.GetComponent<GUITexture>().pixelInset.width - this.width;
 		texture.pixelInset = inset;
-		value = this.ActualX + (this.ActualWidth - base.GetComponent<GUITexture>().pixelInset.width) / 2f;
 		texture = base.GetComponent<GUITexture>();
 		inset = texture.pixelInset;
-		inset.x = value;
+		inset.x = this.ActualX + (this.ActualWidth - base.GetComponent<GUITexture>().pixelInset.width) / 2f;
 		texture.pixelInset = inset;
-		value = this.ActualY + (this.ActualHeight - base.GetComponent<GUITexture>().pixelInset.height) / 2f;
 		texture = base.GetComponent<GUITexture>();
 		inset = texture.pixelInset;
-		inset.y = value;
+		inset.y = this.ActualY + (this.ActualHeight - base.GetComponent<GUITexture>().pixelInset.height) / 2f;
 		texture.pixelInset = inset;
 	}
 

@@ -15,8 +15,7 @@ public class LiveScript : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		var a = true;
-		if ((isCreated == a))
+		if (isCreated == true)
 		{
 			Object.Destroy(gameObject);
 		}

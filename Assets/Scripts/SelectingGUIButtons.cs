@@ -48,15 +48,13 @@ public class SelectingGUIButtons : MonoBehaviour
 	public virtual void OnMouseEnter()
 	{
 		base.GetComponent<GUITexture>().texture = this.glowTexture;
-		float value = base.GetComponent<GUITexture>().pixelInset.height - (float)this.height;
 		GUITexture texture = base.GetComponent<GUITexture>();
 		Rect inset = texture.pixelInset;
-		inset.height = value;
+		inset.height = base.GetComponent<GUITexture>().pixelInset.height - (float)this.height;
 		texture.pixelInset = inset;
-		value = base.GetComponent<GUITexture>().pixelInset.width - (float)this.width;
 		texture = base.GetComponent<GUITexture>();
 		inset = texture.pixelInset;
-		inset.width = value;
+		inset.width = base.GetComponent<GUITexture>().pixelInset.width - (float)this.width;
 		texture.pixelInset = inset;
 	}
 
