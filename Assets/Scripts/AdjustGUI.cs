@@ -28,8 +28,8 @@ public class AdjustGUI : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		this.wmult = (float)Screen.width / 480f;
-		this.hmult = (float)Screen.height / 320f;
+		this.wmult = Screen.width / 480f;
+		this.hmult = Screen.height / 320f;
 		int i = 0;
 		for (; i < this.TextureArray.Length; i++)
 		{

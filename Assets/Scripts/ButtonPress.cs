@@ -23,7 +23,7 @@ public class ButtonPress : UnityEngine.MonoBehaviour
     }
     public virtual void Start()
     {
-        normalTexture = (UnityEngine.Texture2D)(this.GetComponent<UnityEngine.GUITexture>().texture as UnityEngine.Texture2D);
+        normalTexture = this.GetComponent<UnityEngine.GUITexture>().texture as UnityEngine.Texture2D;
         ActualHeight = this.GetComponent<UnityEngine.GUITexture>().pixelInset.height;
         ActualWidth = this.GetComponent<UnityEngine.GUITexture>().pixelInset.width;
         // For a 200x100 button, 5.5% gives a shrink of 11 x 5.5 pixels.

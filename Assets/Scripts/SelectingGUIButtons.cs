@@ -50,11 +50,11 @@ public class SelectingGUIButtons : MonoBehaviour
 		base.GetComponent<GUITexture>().texture = this.glowTexture;
 		GUITexture texture = base.GetComponent<GUITexture>();
 		Rect inset = texture.pixelInset;
-		inset.height = base.GetComponent<GUITexture>().pixelInset.height - (float)this.height;
+		inset.height = base.GetComponent<GUITexture>().pixelInset.height - this.height;
 		texture.pixelInset = inset;
 		texture = base.GetComponent<GUITexture>();
 		inset = texture.pixelInset;
-		inset.width = base.GetComponent<GUITexture>().pixelInset.width - (float)this.width;
+		inset.width = base.GetComponent<GUITexture>().pixelInset.width - this.width;
 		texture.pixelInset = inset;
 	}
 
@@ -63,11 +63,11 @@ public class SelectingGUIButtons : MonoBehaviour
 		base.GetComponent<GUITexture>().texture = this.normalTexture;
 		GUITexture texture = base.GetComponent<GUITexture>();
 		Rect inset = texture.pixelInset;
-		inset.height = (float)this.ActualHeight;
+		inset.height = this.ActualHeight;
 		texture.pixelInset = inset;
 		texture = base.GetComponent<GUITexture>();
 		inset = texture.pixelInset;
-		inset.width = (float)this.ActualWidth;
+		inset.width = this.ActualWidth;
 		texture.pixelInset = inset;
 	}
 

@@ -34,8 +34,8 @@ public class btn_Options : MonoBehaviour
     {
         // The inspector values of these public textures are replaced by the language table entries
         // at serial1 and serial2.
-        normalTexture = (Texture2D)Language.finalButtonTextures[serial1];
-        lockNormalTexture = (Texture2D)Language.finalButtonTextures[serial2];
+        normalTexture = Language.finalButtonTextures[serial1];
+        lockNormalTexture = Language.finalButtonTextures[serial2];
         ActualHeight = GetComponent<GUITexture>().pixelInset.height;
         ActualWidth = GetComponent<GUITexture>().pixelInset.width;
         height = GetComponent<GUITexture>().pixelInset.height*ConstantPercentage/100;
