@@ -36,8 +36,8 @@ public class GamePlay : MonoBehaviour
 	private float pitch;
 	
 	//road info
-	private Transform road_111;
-	private Transform road_222;
+	private Transform firstRoad;
+	private Transform secondRoad;
 	//track contains 4 lanes. left lane, mid left lane, mid right lane, right lane etc
 	//index 0 is unused, using 1-4 scale instead of 0-3
 	private float[] trackX;
@@ -191,20 +191,20 @@ public class GamePlay : MonoBehaviour
 		roadChangeDistance=Random.Range(800,1200);
 		prevRoad=0;
 		selectedRoad=0;
-		road_111=Instantiate(roadPrefab[0],new Vector3(0,-5,2),
+		firstRoad=Instantiate(roadPrefab[0],new Vector3(0,-5,2),
 			Quaternion.identity) as Transform;
-		road_111.position=new Vector3(0,-5,2);
-		road_222=Instantiate(roadPrefab[0],new Vector3(0,-5,2),
+		firstRoad.position=new Vector3(0,-5,2);
+		secondRoad=Instantiate(roadPrefab[0],new Vector3(0,-5,2),
 			Quaternion.identity) as Transform;
 		// The second road piece starts one collider length ahead of the first.
-		road_222.position=new Vector3(road_111.position.x,road_111.position.y,
-			road_111.position.z+road_111.GetComponent<Collider>().bounds.size.z-speed);
+		secondRoad.position=new Vector3(firstRoad.position.x,firstRoad.position.y,
+			firstRoad.position.z+firstRoad.GetComponent<Collider>().bounds.size.z-speed);
 	
 		player.body=Instantiate(plrVehiclePrefab[selectedVehicle-1],
 			new Vector3(0,0,2.8f),
 			Quaternion.identity);
 		player.body.position=new Vector3(0,
-			road_111.position.y+(WeaponManager.currentBodyCollider.GetComponent(typeof(Collider))
+			firstRoad.position.y+(WeaponManager.currentBodyCollider.GetComponent(typeof(Collider))
 			as Collider).bounds.size.y*0,player.body.position.z);
 		// The number of opponent models available grows with lifetime cars destroyed. Random.Range
 		// excludes the upper bound, so 3 allows prefabs 0 to 2.
@@ -632,7 +632,7 @@ public class GamePlay : MonoBehaviour
 		// at the edges.
 		float x=Mathf.Min(Mathf.Max
 			(player.body.position.x + actualPlayerMovement, leftLimit),rightLimit);
-		player.body.position=new Vector3(x, road_111.position.y + 
+		player.body.position=new Vector3(x, firstRoad.position.y + 
 			0.05f+(WeaponManager.currentBodyCollider.
 			GetComponent(typeof(Collider)) as Collider).bounds.size.y*0,
 			player.body.position.z + plrSpeed);
@@ -803,7 +803,7 @@ public class GamePlay : MonoBehaviour
 					// CoinManager.trackSpeed for the lane.
 					opponents[j].speed=Random.Range(0.15f,0.3f)*Time.deltaTime*60;
 					opponents[j].body.position=new Vector3(trackX[osTrackSelected],
-						road_111.position.y+(opponents[j].body.GetComponent<Links>().
+						firstRoad.position.y+(opponents[j].body.GetComponent<Links>().
 							actualBody.GetComponent<Renderer>().bounds.size.y)*0,minZ);
 					opponents[j].track=osTrackSelected;
 					trackCount[osTrackSelected]=trackCount[osTrackSelected]+1;
@@ -841,7 +841,7 @@ public class GamePlay : MonoBehaviour
 					if (newOppDist < minZ)
 						newOppDist=minZ;
 					opponents[j].body.position=new Vector3(trackX[osTrackSelected],
-						road_111.position.y+(opponents[j].body.GetComponent<Links>().
+						firstRoad.position.y+(opponents[j].body.GetComponent<Links>().
 							actualBody.GetComponent<Renderer>()).bounds.size.y*0,
 						newOppDist);
 					//allot the track and increment its count
@@ -1147,19 +1147,19 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void moveRoads()
 	{
-		road_111.position=new Vector3(road_111.position.x,road_111.position.y,
-			road_111.position.z-currSpeed);
-		road_222.position=new Vector3(road_222.position.x,road_222.position.y,
-			road_222.position.z-currSpeed);
+		firstRoad.position=new Vector3(firstRoad.position.x,firstRoad.position.y,
+			firstRoad.position.z-currSpeed);
+		secondRoad.position=new Vector3(secondRoad.position.x,secondRoad.position.y,
+			secondRoad.position.z-currSpeed);
 		// The two road pieces leapfrog: whichever falls a full length behind is moved to the far
 		// end of the other one.
-		if (road_111.position.z<-(road_111.GetComponent<Collider>().bounds.size.z))
+		if (firstRoad.position.z<-(firstRoad.GetComponent<Collider>().bounds.size.z))
 		{
 			// A new road prefab is only drawn once the run passes roadChangeDistance. Otherwise
 			// the same piece is reused.
 			if (distanceInMeters > roadChangeDistance)
 			{
-				Destroy(road_111.gameObject);
+				Destroy(firstRoad.gameObject);
 				// The loop needs at least two road prefabs to find one that differs from prevRoad.
 				for(;;)
 				{
@@ -1167,27 +1167,27 @@ public class GamePlay : MonoBehaviour
 					if (selectedRoad != prevRoad)
 						break;
 				}
-				road_111=Instantiate(roadPrefab[selectedRoad],
+				firstRoad=Instantiate(roadPrefab[selectedRoad],
 					new Vector3(0,-5,-250),Quaternion.identity) as Transform;
 			}
-			road_111.position=new Vector3(road_222.position.x,road_222.position.y,
-				road_222.position.z+road_222.GetComponent<Collider>().bounds.size.z);
+			firstRoad.position=new Vector3(secondRoad.position.x,secondRoad.position.y,
+				secondRoad.position.z+secondRoad.GetComponent<Collider>().bounds.size.z);
 		}
-		if (road_222.position.z<-(road_222.GetComponent<Collider>().bounds.size.z))
+		if (secondRoad.position.z<-(secondRoad.GetComponent<Collider>().bounds.size.z))
 		{
 			// The second piece switches to the same new prefab on its next wrap. Recording it as
 			// prevRoad stops it from switching twice, and the next change distance is 800 to 1199 m
 			// further on.
 			if (selectedRoad != prevRoad)
 			{
-				Destroy(road_222.gameObject);
-				road_222=Instantiate(roadPrefab[selectedRoad],
+				Destroy(secondRoad.gameObject);
+				secondRoad=Instantiate(roadPrefab[selectedRoad],
 					new Vector3(0,-5,-250),Quaternion.identity) as Transform;
 				prevRoad=selectedRoad;
 				roadChangeDistance=distanceInMeters+Random.Range(800,1200);
 			}
-			road_222.position=new Vector3(road_111.position.x,road_111.position.y,
-				road_111.position.z+road_111.GetComponent<Collider>().bounds.size.z);
+			secondRoad.position=new Vector3(firstRoad.position.x,firstRoad.position.y,
+				firstRoad.position.z+firstRoad.GetComponent<Collider>().bounds.size.z);
 		}
 	}
 	
