@@ -32,7 +32,7 @@ public class GamePlay : MonoBehaviour
 	
 	//audio objects
 	private AudioSource carSound;
-	private AudioSource backgroungMusic;
+	private AudioSource backgroundMusic;
 	private float pitch;
 	
 	//road info
@@ -111,7 +111,7 @@ public class GamePlay : MonoBehaviour
 	private int closeOvertakeCount;
 	private int yourScore;
 	private int closeOvertakes;
-	private int keepAb0ver100KMH;
+	private int keepAbove100KMH;
 	private int oppositeDirection;
 	private int totalCash;
 	private int selectedVehicle;
@@ -249,14 +249,14 @@ public class GamePlay : MonoBehaviour
 		if (!carSound.isPlaying)
 			carSound.Play();
 	
-		backgroungMusic=gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
-		backgroungMusic.loop=true;
-		backgroungMusic.playOnAwake=true;
-		backgroungMusic.clip=bgMusic;
-		backgroungMusic.volume=soundObjVolume*1;
-		backgroungMusic.pitch=1;
-		if(!backgroungMusic.isPlaying&&PlayerPrefs.GetInt("option3")==1)
-			backgroungMusic.Play();
+		backgroundMusic=gameObject.AddComponent(typeof(AudioSource)) as AudioSource;
+		backgroundMusic.loop=true;
+		backgroundMusic.playOnAwake=true;
+		backgroundMusic.clip=bgMusic;
+		backgroundMusic.volume=soundObjVolume*1;
+		backgroundMusic.pitch=1;
+		if(!backgroundMusic.isPlaying&&PlayerPrefs.GetInt("option3")==1)
+			backgroundMusic.Play();
 	}
 	
 	public virtual void onCameraShakeComplete()
@@ -462,15 +462,15 @@ public class GamePlay : MonoBehaviour
 			totalseconds=(int)Time.time;
 			closeOvertakeDelay++;
 		}
-		if(!backgroungMusic.isPlaying&&PlayerPrefs.GetInt("option3")==1)
-			backgroungMusic.Play();
+		if(!backgroundMusic.isPlaying&&PlayerPrefs.GetInt("option3")==1)
+			backgroundMusic.Play();
 		if(!carSound.isPlaying&&gameOver==0)
 			carSound.Play();
 		}
 		else
 		{
-			if (backgroungMusic.isPlaying)
-				backgroungMusic.Pause();
+			if (backgroundMusic.isPlaying)
+				backgroundMusic.Pause();
 			if (carSound.isPlaying)
 				carSound.Pause();
 		}
@@ -580,7 +580,7 @@ public class GamePlay : MonoBehaviour
 	public virtual void movePlayer()
 	{
 		bool flag=true;
-		float playelSpeed=Time.deltaTime*5;
+		float rotationSpeed=Time.deltaTime*5;
 		float horizontalSpeed=horSpeedMultiplier*inputHorizontal*
 			handlingSelected/100*0.5f;
 		// A dead zone of ±0.2 stops small tilts from rolling the body.
@@ -680,12 +680,12 @@ public class GamePlay : MonoBehaviour
 		}
 		player.body.GetComponent<Links>().actualBody.rotation=Quaternion.Lerp(
 			player.body.GetComponent<Links>().actualBody.rotation,
-			Quaternion.Euler(rotationX,rotationY,rotationZ),playelSpeed/1);
+			Quaternion.Euler(rotationX,rotationY,rotationZ),rotationSpeed/1);
 		player.body.GetComponent<Links>().wheels.rotation=Quaternion.Lerp(
 			player.body.GetComponent<Links>().wheels.rotation,
 			Quaternion.Euler(player.body.GetComponent<Links>().wheels.rotation.x,
 			rotationY,player.body.GetComponent<Links>().wheels.
-			rotation.z),playelSpeed/1);
+			rotation.z),rotationSpeed/1);
 		pitch=0.1f+actualCurrSpeed*1f;
 		carSound.pitch=pitch;
 		if(player.collisionCount>=50&&player.blinkCount==0)
