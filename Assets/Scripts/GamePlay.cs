@@ -722,7 +722,7 @@ public class GamePlay : MonoBehaviour
 	{
 		bool flag=true;
 		//used these all at once so no time waste because no local definition
-		AKCollider collider1=new AKCollider(new Vector3(player.body.position.x, 
+		AKCollider plrBodyCollider=new AKCollider(new Vector3(player.body.position.x, 
 			player.body.position.y+(WeaponManager.currentBodyCollider.
 			GetComponent(typeof(Collider)) as Collider).bounds.size.y/2,
 			player.body.position.z+(WeaponManager.currentBodyCollider.
@@ -732,7 +732,7 @@ public class GamePlay : MonoBehaviour
 			GetComponent(typeof(Collider)) as Collider).bounds.size.y,
 			(WeaponManager.currentBodyCollider.GetComponent(typeof(Collider)) as Collider).
 			bounds.size.z*0.6f));
-		AKCollider collider3=new AKCollider(new Vector3(player.body.position.x, 
+		AKCollider plrHorizontalCollider=new AKCollider(new Vector3(player.body.position.x, 
 			player.body.position.y+(WeaponManager.currentBodyCollider.
 			GetComponent(typeof(Collider)) as Collider).bounds.size.y/2,
 			player.body.position.z),new Vector3((WeaponManager.currentBodyCollider.
@@ -740,7 +740,7 @@ public class GamePlay : MonoBehaviour
 			(WeaponManager.currentBodyCollider.GetComponent(typeof(Collider)) as Collider).
 			bounds.size.y,(WeaponManager.currentBodyCollider.
 			GetComponent(typeof(Collider)) as Collider).bounds.size.z*0.9f));
-		AKCollider collider4=new AKCollider(new Vector3(player.body.position.x, 
+		AKCollider plrCloseCollider=new AKCollider(new Vector3(player.body.position.x, 
 			player.body.position.y+(WeaponManager.currentBodyCollider.
 			GetComponent(typeof(Collider)) as Collider).bounds.size.y/2,
 			player.body.position.z-(WeaponManager.currentBodyCollider.
@@ -750,7 +750,7 @@ public class GamePlay : MonoBehaviour
 			(WeaponManager.currentBodyCollider.GetComponent(typeof(Collider)) as Collider).
 			bounds.size.y,(WeaponManager.currentBodyCollider.
 			GetComponent(typeof(Collider)) as Collider).bounds.size.z*0.35f));
-		AKCollider collider5=new AKCollider(new Vector3(player.body.position.x, 
+		AKCollider plrBackCollider=new AKCollider(new Vector3(player.body.position.x, 
 			player.body.position.y+(WeaponManager.currentBodyCollider.GetComponent
 			(typeof(Collider)) as Collider).bounds.size.y/2,
 			player.body.position.z-(WeaponManager.currentBodyCollider.GetComponent
@@ -812,26 +812,26 @@ public class GamePlay : MonoBehaviour
 				else
 				{
 					// The vehicle found here is the one with the greatest z in the lane, the
-					// farthest ahead, even though the name says smallest.
-					Vehicle smallestzIndexObj=null;
+					// farthest ahead.
+					Vehicle lastInLane=null;
 					for(int i=0; i<opponents.Length; i++)
 						if(opponents[i].track==osTrackSelected)
-							if(smallestzIndexObj==null)
-								smallestzIndexObj=opponents[i];
-							else if(smallestzIndexObj.body.position.z<
+							if(lastInLane==null)
+								lastInLane=opponents[i];
+							else if(lastInLane.body.position.z<
 								opponents[i].body.position.z)
-								smallestzIndexObj=opponents[i];
+								lastInLane=opponents[i];
 					//go behind the last vehicle in the lane and match its speed
-					opponents[j].speed=smallestzIndexObj.speed;
-					CoinManager.trackSpeed[osTrackSelected]=smallestzIndexObj.speed;
+					opponents[j].speed=lastInLane.speed;
+					CoinManager.trackSpeed[osTrackSelected]=lastInLane.speed;
 					
 					int minDistBwEnemies=40;
 					int maxDistBwEnemies=70;
 					// The new gap is the two half-lengths doubled, plus 40 to 69 units scaled by
 					// player speed when currSpeed*1.5 is above 1. For example, lengths 4 and 4
 					// with a draw of 50 at currSpeed 0.5 give last z + 8 + 50.
-					float newOppDist=smallestzIndexObj.body.position.z+
-						((smallestzIndexObj.body.GetComponent<Links>().actualBody.
+					float newOppDist=lastInLane.body.position.z+
+						((lastInLane.body.GetComponent<Links>().actualBody.
 							GetComponent<Renderer>().bounds.size.z/2)+
 						((opponents[j].body.GetComponent<Links>().actualBody.
 							GetComponent<Renderer>().bounds.size.z)/2))*2+
@@ -851,13 +851,13 @@ public class GamePlay : MonoBehaviour
 			}	
 			//more innovation required in the case of player overtake, so use velocity adjustment for
 			//overtaking, and not z-plane position change
-			int minDist=0;
+			int nearSpawnLine=0;
 			// Opponents only advance when any vehicle is still near the spawn line or when this
 			// one is slower than the world. Otherwise they hold their place relative to the road.
 			for(int i=0; i<opponents.Length; i++)
 				if(opponents[i].body.position.z<minZ + 5)
-						minDist=1;
-			if(minDist==1 || opponents[j].speed-currSpeed < 0)
+						nearSpawnLine=1;
+			if(nearSpawnLine==1 || opponents[j].speed-currSpeed < 0)
 				opponents[j].body.position=new Vector3(opponents[j].body.
 					position.x,opponents[j].body.position.y,
 					opponents[j].body.position.z+opponents[j].speed-currSpeed);
@@ -921,7 +921,7 @@ public class GamePlay : MonoBehaviour
 				// The checks run front hit, then body hit, then side hit, joined by else-if, so
 				// only one kind counts per opponent per frame. The close-overtake check below is
 				// separate.
-				if (collider5.isCollidingWith(oppFrontCollider))
+				if (plrBackCollider.isCollidingWith(oppFrontCollider))
 				{
 					opponents[j].speed=opponents[j].speed*0.9f;
 					opponents[j].collisionCount=opponents[j].collisionCount+1;
@@ -955,7 +955,7 @@ public class GamePlay : MonoBehaviour
 							GetComponent<AudioSource>().PlayOneShot(horns[3]);
 					}
 				}
-				else if (collider1.isCollidingWith(oppCollider))
+				else if (plrBodyCollider.isCollidingWith(oppCollider))
 				{
 					// Above half of responseVelocityMax (0.39375) a body hit ends the run. Below
 					// it, the hit only slows both cars.
@@ -1039,7 +1039,7 @@ public class GamePlay : MonoBehaviour
 						}
 					}
 				}
-				else if(collider3.isCollidingWith(oppCollider))
+				else if(plrHorizontalCollider.isCollidingWith(oppCollider))
 				{
 					print("plrHorizontalCollider");
 					if(speed>responseVelocityMax*0.5f)
@@ -1119,7 +1119,7 @@ public class GamePlay : MonoBehaviour
 				}
 				// A close overtake counts once per opponent per respawn, and only above the same
 				// half-speed threshold.
-				if (collider4.isCollidingWith(oppCloseCollider) &&
+				if (plrCloseCollider.isCollidingWith(oppCloseCollider) &&
 					opponents[j].overtakeFlag==0 && speed>responseVelocityMax*0.5f)
 				{
 					closeOvertakeCount++;
