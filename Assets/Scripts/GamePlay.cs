@@ -579,7 +579,6 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void movePlayer()
 	{
-		bool flag=true;
 		float rotationSpeed=Time.deltaTime*5;
 		float horizontalSpeed=horSpeedMultiplier*inputHorizontal*
 			handlingSelected/100*0.5f;
@@ -696,12 +695,12 @@ public class GamePlay : MonoBehaviour
 			// Blinking toggles visibility on the parity of Time.time*250, which is about every 4
 			// ms. Each hidden-then-shown cycle counts one blink.
 			if((int)(Time.time*250)%2==0&&
-				player.body.gameObject.activeSelf==flag)
+				player.body.gameObject.activeSelf)
 				player.body.gameObject.SetActive(false);
 			if((int)(Time.time*250)%2==1&&
-				player.body.gameObject.activeSelf!=flag)
+				!player.body.gameObject.activeSelf)
 			{
-				player.body.gameObject.SetActive(flag);
+				player.body.gameObject.SetActive(true);
 				player.blinkCount=player.blinkCount+1;
 				// On the third blink the player is recentred in x. After the fifth, blinking and
 				// the collision count reset.
@@ -710,7 +709,7 @@ public class GamePlay : MonoBehaviour
 						player.body.position.y,player.body.position.z);
 				if (player.blinkCount>=5)
 				{
-					player.body.gameObject.SetActive(flag);
+					player.body.gameObject.SetActive(true);
 					player.blinkCount=0;
 					player.collisionCount=0;
 				}
@@ -720,7 +719,6 @@ public class GamePlay : MonoBehaviour
 	
 	public virtual void moveOpponents()
 	{
-		bool flag=true;
 		//used these all at once so no time waste because no local definition
 		AKCollider plrBodyCollider=new AKCollider(new Vector3(player.body.position.x, 
 			player.body.position.y+(WeaponManager.currentBodyCollider.
@@ -790,7 +788,7 @@ public class GamePlay : MonoBehaviour
 				opponents[j].body.eulerAngles=new Vector3(0,0,0);
 				//re-allow enemy car to honk
 				opponents[j].hornFlag=0;
-				opponents[j].body.gameObject.SetActive(flag);
+				opponents[j].body.gameObject.SetActive(true);
 				//unmanipulate blink per overtake
 				opponents[j].blinkCount=0;
 				opponents[j].collisionCount=0;
@@ -867,12 +865,12 @@ public class GamePlay : MonoBehaviour
 			if(opponents[j].blinkCount!=0)
 			{
 				if((int)(Time.time*250)%2==0&&opponents[j].
-					body.gameObject.activeSelf==flag)
+					body.gameObject.activeSelf)
 					opponents[j].body.gameObject.SetActive(false);
 				if((int)(Time.time*250)%2==1&&
-					opponents[j].body.gameObject.activeSelf!=flag)
+					!opponents[j].body.gameObject.activeSelf)
 				{
-					opponents[j].body.gameObject.SetActive(flag);
+					opponents[j].body.gameObject.SetActive(true);
 					opponents[j].blinkCount=opponents[j].blinkCount+1;
 					// From the sixth blink on, the opponent is sent to z -50. That is past the
 					// recycle line, so it respawns.
