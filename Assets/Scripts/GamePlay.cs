@@ -192,10 +192,10 @@ public class GamePlay : MonoBehaviour
 		prevRoad=0;
 		selectedRoad=0;
 		firstRoad=Instantiate(roadPrefab[0],new Vector3(0,-5,2),
-			Quaternion.identity) as Transform;
+			Quaternion.identity);
 		firstRoad.position=new Vector3(0,-5,2);
 		secondRoad=Instantiate(roadPrefab[0],new Vector3(0,-5,2),
-			Quaternion.identity) as Transform;
+			Quaternion.identity);
 		// The second road piece starts one collider length ahead of the first.
 		secondRoad.position=new Vector3(firstRoad.position.x,firstRoad.position.y,
 			firstRoad.position.z+firstRoad.GetComponent<Collider>().bounds.size.z-speed);
@@ -1166,7 +1166,7 @@ public class GamePlay : MonoBehaviour
 						break;
 				}
 				firstRoad=Instantiate(roadPrefab[selectedRoad],
-					new Vector3(0,-5,-250),Quaternion.identity) as Transform;
+					new Vector3(0,-5,-250),Quaternion.identity);
 			}
 			firstRoad.position=new Vector3(secondRoad.position.x,secondRoad.position.y,
 				secondRoad.position.z+secondRoad.GetComponent<Collider>().bounds.size.z);
@@ -1180,7 +1180,7 @@ public class GamePlay : MonoBehaviour
 			{
 				Destroy(secondRoad.gameObject);
 				secondRoad=Instantiate(roadPrefab[selectedRoad],
-					new Vector3(0,-5,-250),Quaternion.identity) as Transform;
+					new Vector3(0,-5,-250),Quaternion.identity);
 				prevRoad=selectedRoad;
 				roadChangeDistance=distanceInMeters+Random.Range(800,1200);
 			}

@@ -36,7 +36,7 @@ public class Links : UnityEngine.MonoBehaviour
             {
                 currentTyre = targetTyre;
                 var wheelIndex = 0; while (wheelIndex < wheels.childCount) { {
-                        (wheels.GetChild(wheelIndex) as UnityEngine.Transform).GetComponent<UnityEngine.Renderer>().material.mainTexture = tyres[currentTyre - 1];
+                        wheels.GetChild(wheelIndex).GetComponent<UnityEngine.Renderer>().material.mainTexture = tyres[currentTyre - 1];
                     }; wheelIndex = wheelIndex + 1; }
             }
         }

@@ -36,7 +36,7 @@ public class WeaponManager : MonoBehaviour
 	public virtual void Awake()
 	{
 		@delegate = this;
-		currentBodyCollider = (Transform)this.bodyColliders[0];
+		currentBodyCollider = this.bodyColliders[0];
 	}
 
 	public virtual void Start()
@@ -83,15 +83,15 @@ public class WeaponManager : MonoBehaviour
 			// drops in.
 			for (int i = 0; i < this.weapons.Length; i++)
 			{
-				((Transform)this.weapons[i]).gameObject.SetActive(false);
+				this.weapons[i].gameObject.SetActive(false);
 				if (i == this.currentWeapon - 1)
 				{
-					((Transform)this.weapons[this.currentWeapon - 1]).gameObject.SetActive(true);
-					WeaponManager.currentCar = (Transform)this.weapons[this.currentWeapon - 1];
+					this.weapons[this.currentWeapon - 1].gameObject.SetActive(true);
+					WeaponManager.currentCar = this.weapons[this.currentWeapon - 1];
 				}
 			}
-			((Transform)this.weapons[this.targetWeapon - 1]).gameObject.SetActive(true);
-			WeaponManager.targetCar = ((Transform)this.weapons[this.targetWeapon - 1]).transform;
+			this.weapons[this.targetWeapon - 1].gameObject.SetActive(true);
+			WeaponManager.targetCar = this.weapons[this.targetWeapon - 1].transform;
 			// While paused the swap still happens but without the MoveDown animation, and the
 			// outgoing weapon is left active.
 			if (Monitor.isPaused == 0)
@@ -100,16 +100,16 @@ public class WeaponManager : MonoBehaviour
 			}
 			this.currentWeapon = this.targetWeapon;
 			WeaponManager.currentCar = WeaponManager.targetCar;
-			WeaponManager.currentBodyCollider = (Transform)this.bodyColliders[this.targetWeapon - 1];
+			WeaponManager.currentBodyCollider = this.bodyColliders[this.targetWeapon - 1];
 		}
 		else if (this.FirstTimeFlag == 0)
 		{
 			this.FirstTimeFlag = 1;
-			((Transform)this.weapons[this.targetWeapon - 1]).gameObject.SetActive(true);
-			WeaponManager.targetCar = ((Transform)this.weapons[this.targetWeapon - 1]).transform;
+			this.weapons[this.targetWeapon - 1].gameObject.SetActive(true);
+			WeaponManager.targetCar = this.weapons[this.targetWeapon - 1].transform;
 			this.currentWeapon = this.targetWeapon;
 			WeaponManager.currentCar = WeaponManager.targetCar;
-			WeaponManager.currentBodyCollider = (Transform)this.bodyColliders[this.targetWeapon - 1];
+			WeaponManager.currentBodyCollider = this.bodyColliders[this.targetWeapon - 1];
 		}
 	}
 
@@ -139,7 +139,7 @@ public class WeaponManager : MonoBehaviour
 			// from there.
 			oldCar.transform.localPosition = vector2;
 		}
-		Transform transform = UnityEngine.Object.Instantiate(this.effect, newCar.position, Quaternion.identity) as Transform;
+		Transform transform = UnityEngine.Object.Instantiate(this.effect, newCar.position, Quaternion.identity);
 		UnityEngine.Object.Destroy(transform.gameObject, 0.2f);
 		AnimationPlaying.setAnimations = 1;
 		print("CHANGEEE");
