@@ -124,23 +124,23 @@ public class WeaponManager : MonoBehaviour
 		hashtable.Add("y", 0.35f);
 		hashtable.Add("time", 0.25f);
 		newCar.gameObject.SetActive(true);
-		Vector3 vector = newCar.transform.localPosition;
-		newCar.transform.localPosition = new Vector3(0f, vector.y + 35f, 0f);
-		iTween.MoveTo(newCar.gameObject, iTween.Hash(new object[] { "position", vector, "time", 0.3f, "isLocal", true }));
+		Vector3 restPosition = newCar.transform.localPosition;
+		newCar.transform.localPosition = new Vector3(0f, restPosition.y + 35f, 0f);
+		iTween.MoveTo(newCar.gameObject, iTween.Hash(new object[] { "position", restPosition, "time", 0.3f, "isLocal", true }));
 		iTween.ShakePosition(Camera.main.gameObject, hashtable);
 		yield return new WaitForSeconds(0.25f);
 		if (oldCar != null)
 		{
-			Vector3 vector2 = oldCar.transform.localPosition;
-			iTween.MoveTo(oldCar.gameObject, iTween.Hash(new object[] { "position", new Vector3(0f, vector2.y - 5f, 0f), "time", 0.15f, "isLocal", true }));
+			Vector3 oldRestPosition = oldCar.transform.localPosition;
+			iTween.MoveTo(oldCar.gameObject, iTween.Hash(new object[] { "position", new Vector3(0f, oldRestPosition.y - 5f, 0f), "time", 0.15f, "isLocal", true }));
 			yield return new WaitForSeconds(0.15f);
 			oldCar.gameObject.SetActive(false);
 			// Puts the old body back at its rest position so the next time it is shown it starts
 			// from there.
-			oldCar.transform.localPosition = vector2;
+			oldCar.transform.localPosition = oldRestPosition;
 		}
-		Transform transform = UnityEngine.Object.Instantiate(this.effect, newCar.position, Quaternion.identity);
-		UnityEngine.Object.Destroy(transform.gameObject, 0.2f);
+		Transform effectInstance = UnityEngine.Object.Instantiate(this.effect, newCar.position, Quaternion.identity);
+		UnityEngine.Object.Destroy(effectInstance.gameObject, 0.2f);
 		AnimationPlaying.setAnimations = 1;
 		print("CHANGEEE");
 	}
