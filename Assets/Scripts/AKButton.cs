@@ -19,7 +19,7 @@ public class AKButton : MonoBehaviour
 		glowTexture = Resources.Load(glowImagePath) as Texture2D;
 		scale = new Vector2(1, 1);
 		position = pos;
-		self = (Transform)Object.Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity);
+		self = Object.Instantiate(prefab, new Vector3(0, 0, 0), Quaternion.identity);
 		self.GetComponent<GUITexture>().texture = normalTexture;
 		// The inset is centred on pos: a 64 by 32 texture at scale 1 and pos (100, 50) gives x 68,
 		// y 34.

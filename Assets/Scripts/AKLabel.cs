@@ -19,7 +19,7 @@ public class AKLabel
 		position = pos;
 		// Placed at viewport centre with z one ahead of pos, so the pixel offset sets the actual
 		// screen spot.
-		self = (Transform)Object.Instantiate(prefab, new Vector3(0.5f, 0.5f, pos.z + 1), Quaternion.identity);
+		self = Object.Instantiate(prefab, new Vector3(0.5f, 0.5f, pos.z + 1), Quaternion.identity);
 		self.GetComponent<GUIText>().text = text;
 		self.GetComponent<GUIText>().fontSize = (int)size;
 		self.GetComponent<GUIText>().anchor = TextAnchor.MiddleRight;

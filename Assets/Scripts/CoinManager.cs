@@ -99,7 +99,7 @@ public class CoinManager : MonoBehaviour {
 
 		if(powerFlag==0)//coin
 		{
-			obje = Instantiate(coinPrefab  , pos , Quaternion.identity) as Transform;
+			obje = Instantiate(coinPrefab  , pos , Quaternion.identity);
 			Coin co = obje.GetComponent(typeof(Coin)) as Coin;
 			co.speed = trackSpeed[lane];
 		}
@@ -145,7 +145,7 @@ public class CoinManager : MonoBehaviour {
 			}while(prevPower == powr);
 
 		prevPower= powr;
-		obje = Instantiate(powerPrefabs[powr-1]  , pos , Quaternion.identity) as Transform;
+		obje = Instantiate(powerPrefabs[powr-1]  , pos , Quaternion.identity);
 		Coin co = obje.GetComponent(typeof(Coin)) as Coin;
 		co.speed = trackSpeed[lane];
 		// Back to coin drops after a power-up is spawned.
